@@ -1,0 +1,62 @@
+using System;
+using System.Security.Cryptography;
+using System.Security.Cryptography.X509Certificates;
+using Org.BouncyCastle.Asn1;
+using Org.BouncyCastle.Asn1.Cms;
+using Org.BouncyCastle.Asn1.X509;
+using Org.BouncyCastle.X509;
+using Org.BouncyCastle.Security;
+using Org.BouncyCastle.Tsp;
+using Org.BouncyCastle.Utilities;
+using sDocsSIG.CMS;
+
+namespace sDocsSIG.CADES
+{
+    public static class CadesSigner
+    {
+        /// <summary>
+        /// When isHash is false, Data is replaced in place by its SHA-256 digest, so the parameters
+        /// object no longer holds the original content afterwards.
+        /// </summary>
+        public static byte[] Sign(CadesSignParameters parameters) 
+        {
+            if (!parameters.isHash)
+            {
+                parameters.Data = Methods.GetHashSHA256(parameters.Data);
+            }
+
+            // Retorno onde deve retornar o conjunto de atributos a serem assinados.
+            return SignHash(parameters.Data, parameters.Certificado, parameters.Politica);
+        }
+
+        private static byte[] SignHash(byte[] hash, X509Certificate2 certificado, PoliticaAssinatura politica)
+        {
+            try
+            {
+                //Gerar o CADES
+                DerSet cadesSet = CadesCore.GenerateCades(hash, certificado, politica);
+
+                // The cast fails for keys that are not RSACryptoServiceProvider.
+                var rsa = (RSACryptoServiceProvider)certificado.PrivateKey;
+                // The key is copied into a new provider when it is exportable; when export throws,
+                // the empty catch keeps the original key.
+                try
+                {
+                    RSACryptoServiceProvider RSA2 = new RSACryptoServiceProvider();
+                    RSA2.ImportParameters(rsa.ExportParameters(true));
+                    rsa = RSA2;
+                }
+                catch { }
+
+                //Gerar a assinatura com atributos assinados (CAdES)
+                byte[] signature = rsa.SignData(cadesSet.GetEncoded(), CryptoConfig.CreateFromName("SHA256"));
+
+                return CadesCore.AttachSignatureToCades(cadesSet, signature, certificado, politica, hash);
+            }
+            catch (System.Exception)
+            {
+                throw;
+            }
+        }
+    }
+}

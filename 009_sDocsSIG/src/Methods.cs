@@ -1,0 +1,52 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Security.Cryptography;
+
+namespace sDocsSIG
+{
+	public static class Methods
+	{
+		/// <summary>
+		/// Converte uma string hexadecimal em array de bytes.
+		/// </summary>
+		public static byte[] StringToByteArray(string hex)
+		{
+			return Enumerable.Range(0, hex.Length)
+				.Where(x => x % 2 == 0)
+				.Select(x => Convert.ToByte(hex.Substring(x, 2), 16))
+				.ToArray();
+		}
+
+		/// <summary>
+		/// Calcula o hash SHA-1 dos dados informados.
+		/// </summary>
+		public static byte[] GetHashSHA1(byte[] data)
+		{
+			SHA1 sha = SHA1.Create();
+			return sha.ComputeHash(data);
+		}
+
+		/// <summary>
+		/// Calcula o hash SHA-256 dos dados informados.
+		/// </summary>
+		public static byte[] GetHashSHA256(byte[] data)
+		{
+			SHA256 sha = SHA256.Create();
+			return sha.ComputeHash(data);
+		}
+
+		/// <summary>
+		/// Codifica os dados como UTF8String DER (tag, tamanho e conteúdo).
+		/// </summary>
+		public static byte[] derEncode(byte[] data)
+		{
+			MemoryStream stream = new MemoryStream();
+			stream.Position = 0;
+			stream.WriteByte(12);
+			stream.WriteByte((byte)data.Length);
+			stream.Write(data, 0, data.Length);
+			return stream.ToArray();
+		}
+	}
+}
