@@ -1,5 +1,4 @@
 using System.Data.SqlClient;
-using Modelos;
 using System.Data.OleDb;
 
 namespace ModelosAdmin
