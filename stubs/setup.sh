@@ -10,3 +10,4 @@ export XDG_CONFIG_HOME=$STUB_OUT/config
 rm -rf "$XDG_CONFIG_HOME/.mono"
 mkdir -p "$XDG_CONFIG_HOME"
 bash "$root/stubs/certs/make-certs.sh" "$STUB_OUT/pki"
+pkill -f StandInServer.exe || true

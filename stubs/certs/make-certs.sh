@@ -25,6 +25,13 @@ win() { local oid=$1 val=$2; printf '%s=04 %02x' "$oid" "${#val}"; printf '%s' "
 CPF_F="15031980""12345678909""00000000000""000000001234567""SSPSP0"
 RESP="FULANO DE TAL"
 CNPJ="11222333000181"
+TITULAR="basicConstraints=critical,CA:FALSE
+keyUsage=critical,digitalSignature,nonRepudiation,keyEncipherment
+extendedKeyUsage=clientAuth,emailProtection
+subjectKeyIdentifier=hash
+authorityKeyIdentifier=keyid
+crlDistributionPoints=URI:$url/crl/garnetix.crl
+authorityInfoAccess=OCSP;URI:$url/ocsp"
 cat > pki.cnf <<CNF
 [req]
 distinguished_name=dn
@@ -65,22 +72,10 @@ subjectKeyIdentifier=hash
 authorityKeyIdentifier=keyid
 crlDistributionPoints=URI:$url/crl/raiz.crl
 [titular_cpf]
-basicConstraints=critical,CA:FALSE
-keyUsage=critical,digitalSignature,nonRepudiation,keyEncipherment
-extendedKeyUsage=clientAuth,emailProtection
-subjectKeyIdentifier=hash
-authorityKeyIdentifier=keyid
-crlDistributionPoints=URI:$url/crl/garnetix.crl
-authorityInfoAccess=OCSP;URI:$url/ocsp
+$TITULAR
 subjectAltName=@cpf
 [titular_cnpj]
-basicConstraints=critical,CA:FALSE
-keyUsage=critical,digitalSignature,nonRepudiation,keyEncipherment
-extendedKeyUsage=clientAuth,emailProtection
-subjectKeyIdentifier=hash
-authorityKeyIdentifier=keyid
-crlDistributionPoints=URI:$url/crl/garnetix.crl
-authorityInfoAccess=OCSP;URI:$url/ocsp
+$TITULAR
 subjectAltName=@cnpj
 [cpf]
 otherName.1=2.16.76.1.3.1;FORMAT:ASCII,OCTETSTRING:$CPF_F
