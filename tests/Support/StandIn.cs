@@ -57,6 +57,27 @@ namespace Backend.Tests
             }
         }
 
+        public const string OidAdvogado = "2.16.76.1.10.1";
+        public const string OidVencido = "2.16.76.1.10.2";
+
+        /// <summary>The attribute certificates the server has in force: one for fulano, one expired.</summary>
+        public static void Atributos()
+        {
+            Garantir();
+            File.WriteAllLines(Path.Combine(Dados, "atributos.txt"), new[] { "12345678909;" + OidAdvogado + ";Advogado;2099-12-31", "12345678909;" + OidVencido + ";Perito;2000-01-01" });
+        }
+
+        /// <summary>The attribute certificate the server issues for fulano (ADMP pca/ca).</summary>
+        public static byte[] CertificadoAtributo()
+        {
+            Atributos();
+            using (System.Net.WebClient web = new System.Net.WebClient())
+            {
+                string json = web.DownloadString("http://127.0.0.1:" + Porta + "/admp/pca/ca/?cpf=12345678909&oid=" + OidAdvogado);
+                return Convert.FromBase64String(Newtonsoft.Json.Linq.JObject.Parse(json)["CA"].ToString());
+            }
+        }
+
         /// <summary>Waits for a file the server writes, and returns its path.</summary>
         public static string Esperar(string nome, int segundos = 60)
         {

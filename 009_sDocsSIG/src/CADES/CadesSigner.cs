@@ -26,15 +26,15 @@ namespace sDocsSIG.CADES
             }
 
             // Retorno onde deve retornar o conjunto de atributos a serem assinados.
-            return SignHash(parameters.Data, parameters.Certificado, parameters.Politica);
+            return SignHash(parameters.Data, parameters.Certificado, parameters.Politica, parameters.CertificadoAtributo);
         }
 
-        private static byte[] SignHash(byte[] hash, X509Certificate2 certificado, PoliticaAssinatura politica)
+        private static byte[] SignHash(byte[] hash, X509Certificate2 certificado, PoliticaAssinatura politica, byte[] certificadoAtributo)
         {
             try
             {
                 //Gerar o CADES
-                DerSet cadesSet = CadesCore.GenerateCades(hash, certificado, politica);
+                DerSet cadesSet = CadesCore.GenerateCades(hash, certificado, politica, certificadoAtributo);
 
                 // The cast fails for keys that are not RSACryptoServiceProvider.
                 var rsa = (RSACryptoServiceProvider)certificado.PrivateKey;

@@ -132,7 +132,7 @@ namespace sDocsSIG.CMS
         public static AttributePkcs GetSignerAttribute(byte[] attCert)
         {
             X509V2AttributeCertificate x509AttrCer = new X509V2AttributeCertificate(attCert);
-            Org.BouncyCastle.Asn1.X509.AttributeCertificate attCertificate = x509AttrCer.getAttrCert();
+            Org.BouncyCastle.Asn1.X509.AttributeCertificate attCertificate = Org.BouncyCastle.Asn1.X509.AttributeCertificate.GetInstance(x509AttrCer.GetEncoded());
             SignerAttribute signerAttribute = new SignerAttribute(attCertificate);
 
             AttributePkcs attributePkcs = new AttributePkcs(

@@ -167,6 +167,10 @@ namespace sDocsSIG.PADES
                 // attribute certificate must encode identically, or the signature will not verify.
                 signature.SetExternalDigest(extSignature, null, "RSA");
 
+                // The policy the attributes were signed with: its OID and hash must match what is
+                // actually embedded, also when the timestamp below is not obtained.
+                Politica p = Politica.GetInstance(PadraoAssinatura.PAdES, politicaAssinatura);
+
                 Org.BouncyCastle.Tsp.TimeStampResponse t = null;
 
                 if (politicaAssinatura == PoliticaAssinatura.AD_RT ||
@@ -201,22 +205,17 @@ namespace sDocsSIG.PADES
                             t = null;
                             // When no token comes back, the policy falls back to AD_RB, so the
                             // signature is still produced without a timestamp rather than failing.
-                            // The policy OID and hash used below follow this downgrade.
                             politicaAssinatura = PoliticaAssinatura.AD_RB;
                         }
                     }
                     catch
                     {
                         // Any error while obtaining the timestamp is swallowed, and the signature
-                        // is produced as AD_RB.
+                        // is produced without a timestamp.
                         t = null;
                         politicaAssinatura = PoliticaAssinatura.AD_RB;
                     }
                 }
-
-                // The policy is looked up again because it may have been downgraded above. Its OID
-                // and hash must match what is actually embedded.
-                Politica p = Politica.GetInstance(PadraoAssinatura.PAdES, politicaAssinatura);
 
                 //Insere os Bytes da Assinatura no Conteúdo PDF reservado
                 byte[] pk = signature.GetEncodedPKCS7TimeStamp(PDFHash, DateTime.Now, t,
