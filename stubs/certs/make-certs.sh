@@ -3,8 +3,8 @@
 # openssl and puts it where Mono looks (the user store of $XDG_CONFIG_HOME, or of $HOME).
 #  - raiz: the test root CA, trusted (Mono's managed store and its BTLS store).
 #  - garnetix: a CA whose name holds GARNETIX RFB, issuing the holders' certificates.
-#  - fulano (e-CPF), fulano2 (same name, another key) and empresa (e-CNPJ): in CurrentUser/My
-#    with their keys. Their SAN holds the real ICP-Brasil otherNames and, beside them, dNSName
+#  - fulano (e-CPF) and empresa (e-CNPJ): in CurrentUser/My with their keys; fulano2 (the same
+#    name, another key): in CurrentUser/My, without its key. Their SAN holds the real ICP-Brasil otherNames and, beside them, dNSName
 #    entries with the text Windows prints for those otherNames (and for the e-mail), which Mono
 #    prints as they are, so the code's Format(true) parsing runs on them.
 #  - tsa: the time-stamping authority; pca: the attribute authority (the stand-in server issues
@@ -100,7 +100,15 @@ DNS.5=Nome RFC822=empresa@example.com
 CNF
 : > index.txt; echo 01 > crlnumber
 
-key() { openssl genrsa -out "$1.key.pem" 2048 2>/dev/null; }
+# Mono keeps a key in its store with each component padded to its full length, and its BTLS
+# backend then refuses the leading zero that gives a shorter one (and so the key): keys are drawn
+# until d has 256 bytes and p, q, dp, dq and qinv 128.
+key() {
+  until openssl genrsa -out "$1.key.pem" 2048 2>/dev/null &&
+    openssl rsa -in "$1.key.pem" -traditional -outform der 2>/dev/null | openssl asn1parse -inform der |
+      awk -F'l=' '/INTEGER/ { split($3, a, " "); n++; if ((n == 4 && a[1] < 256) || (n > 4 && a[1] < 128)) bad = 1 } END { exit bad }'
+  do :; done
+}
 # emite NAME ISSUER SUBJECT EXTENSIONS: a key and a certificate issued by ISSUER
 emite() {
   key "$1"
@@ -139,8 +147,11 @@ certmgr -add -crl CA garnetix.crl >/dev/null
 # BTLS (X509Certificate2.Verify) finds the intermediate only beside the root.
 btls=${XDG_CONFIG_HOME:-$HOME/.config}/.mono/new-certs/Trust
 cp garnetix.pem "$btls/$(openssl x509 -in garnetix.pem -noout -subject_hash).0"
-for n in fulano fulano2 empresa; do
+for n in fulano empresa; do
   certmgr -importKey -c -p "$pass" My $n.pfx >/dev/null
   certmgr -add -c -p "$pass" My $n.pfx >/dev/null
 done
+# fulano2 (the same subject as fulano) goes in without its key: certmgr would file a key under
+# the certificate of the same name already in the store.
+certmgr -add -c My fulano2.cer >/dev/null
 echo "PKI in $out"

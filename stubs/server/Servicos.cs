@@ -23,7 +23,8 @@ namespace StandInServer
     /// <summary>
     /// What each URL does. Documents come from DATA_DIR/documentos; what the monitor reports is
     /// written to DATA_DIR/saida as {Id}.{operation}[.n].xml (the RetornoProcessamento as sent),
-    /// .resultado.{pdf|p7s|xml|sig} (its Resultado) and .verificacao (one line per check).
+    /// .resultado.{pdf|p7s|xml|sig} (its Resultado: a PDF, a CMS, an XML or a bare RSA signature)
+    /// and .verificacao (one line per check).
     /// </summary>
     public class Servicos
     {
@@ -79,12 +80,14 @@ namespace StandInServer
 
         /// <summary>Calls the operation named by the SOAP body with its parameters by name; the
         /// operation returns the inner XML of its Result element, or null for none.</summary>
-        private static Resposta Envelope(byte[] corpo, Func<string, Dictionary<string, string>, string> operacao)
+        private static Resposta Envelope(byte[] corpo, Func<string, Parametros, string> operacao)
         {
             XmlDocument doc = new XmlDocument();
             doc.LoadXml(Encoding.UTF8.GetString(corpo));
             XmlNode op = doc.GetElementsByTagName("Body", Soap)[0].SelectSingleNode("*");
-            Dictionary<string, string> p = op.SelectNodes("*").Cast<XmlNode>().ToDictionary(n => n.LocalName, n => n.InnerText);
+            Parametros p = new Parametros();
+            foreach (XmlNode n in op.SelectNodes("*"))
+                p[n.LocalName] = n.InnerText;
             string corpoResposta;
             int status = 200;
             try
@@ -104,7 +107,7 @@ namespace StandInServer
                 + corpoResposta + "</soap:Body></soap:Envelope>", "text/xml; charset=utf-8", status);
         }
 
-        private string Consulta(string op, Dictionary<string, string> p)
+        private string Consulta(string op, Parametros p)
         {
             switch (op)
             {
@@ -145,7 +148,7 @@ namespace StandInServer
             throw new Exception("Operação desconhecida: " + op);
         }
 
-        private string SiteWS(string op, Dictionary<string, string> p)
+        private string SiteWS(string op, Parametros p)
         {
             string parametro = p["parametro"];
             lock (parceiros)
@@ -167,6 +170,16 @@ namespace StandInServer
                 }
             }
             throw new Exception("Operação desconhecida: " + op);
+        }
+
+        /// <summary>The parameters of an operation by name; one the client left out is null.</summary>
+        private class Parametros : Dictionary<string, string>
+        {
+            public new string this[string nome]
+            {
+                get { string v; return TryGetValue(nome, out v) ? v : null; }
+                set { base[nome] = value; }
+            }
         }
 
         /// <summary>A record is keyed by the text of its first element (its id), or is its own key.</summary>
@@ -334,7 +347,7 @@ namespace StandInServer
                     nome = Path.Combine(saida, r.Id + "." + op + "." + n);
                 if (r.Resultado != null)
                 {
-                    string ext = op == "updateProcessamentoCobranca" ? ".sig" : r.Resultado[0] == '%' ? ".pdf" : r.Resultado[0] == '<' ? ".xml" : ".p7s";
+                    string ext = r.Resultado[0] == '%' ? ".pdf" : r.Resultado[0] == '<' ? ".xml" : r.Resultado[0] == 0x30 && op != "updateProcessamentoCobranca" ? ".p7s" : ".sig";
                     File.WriteAllBytes(nome + ".resultado" + ext, r.Resultado);
                 }
                 File.WriteAllLines(nome + ".verificacao", verificacoes);

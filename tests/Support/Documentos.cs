@@ -65,6 +65,16 @@ namespace Backend.Tests
             return saida;
         }
 
+        /// <summary>The OIDs of the signed attributes of the PDF's last signature.</summary>
+        public static string[] OidsAssinados(byte[] pdf)
+        {
+            string texto = new string(pdf.Select(b => (char)b).ToArray());
+            int i = texto.LastIndexOf("/Contents <", System.StringComparison.Ordinal) + "/Contents <".Length;
+            byte[] cms = Org.BouncyCastle.Utilities.Encoders.Hex.Decode(texto.Substring(i, texto.IndexOf('>', i) - i));
+            Org.BouncyCastle.Cms.SignerInformation signer = new Org.BouncyCastle.Cms.CmsSignedData(cms).GetSignerInfos().GetSigners().Cast<Org.BouncyCastle.Cms.SignerInformation>().Single();
+            return signer.SignedAttributes.ToDictionary().Keys.Cast<object>().Select(k => k.ToString()).ToArray();
+        }
+
         /// <summary>How many signatures pdfsig finds valid.</summary>
         public static int AssinaturasValidas(byte[] pdf)
         {

@@ -27,6 +27,8 @@ namespace Backend.Tests
                 if (processo != null)
                     return;
                 Directory.CreateDirectory(Documentos);
+                if (Directory.Exists(Saida))
+                    Directory.Delete(Saida, true);
                 string exe = Path.Combine(Path.GetDirectoryName(new Uri(typeof(StandIn).Assembly.CodeBase).LocalPath), "StandInServer.exe");
                 processo = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" \"" + Dados + "\" \"" + Pki.Dir + "\" " + Porta)
                 {

@@ -3,7 +3,6 @@ using System.Configuration;
 using System.IO;
 using System.Linq;
 using iTextSharp.text;
-using Org.BouncyCastle.Cms;
 using Org.BouncyCastle.Security;
 using Org.BouncyCastle.Tsp;
 using sDocsSIG;
@@ -72,9 +71,9 @@ namespace Backend.Tests.SDocsSig
             byte[] assinado = Assinar(Documentos.Pdf(), PoliticaAssinatura.AD_RT, new Rectangle(50, 50, 250, 130), null, imagem, StandIn.CertificadoAtributo(), "Advogado, EEA AC PCA Teste");
             Assert.Equal(1, Documentos.AssinaturasValidas(assinado));
             Assert.True(PadesUtil.VerifyTimestampToken(assinado));
-            SignerInformation signer = new CmsSignedData(Contents(assinado)).GetSignerInfos().GetSigners().Cast<SignerInformation>().Single();
-            Assert.NotNull(signer.SignedAttributes[new Org.BouncyCastle.Asn1.DerObjectIdentifier("1.2.840.113549.1.9.16.2.18")]);
-            Assert.Null(signer.SignedAttributes[Org.BouncyCastle.Asn1.Cms.CmsAttributes.SigningTime]);
+            string[] atributos = Documentos.OidsAssinados(assinado);
+            Assert.Contains("1.2.840.113549.1.9.16.2.18", atributos);
+            Assert.DoesNotContain("1.2.840.113549.1.9.5", atributos);
         }
 
         [Fact]
@@ -163,13 +162,6 @@ namespace Backend.Tests.SDocsSig
                 Assert.NotEmpty(((ArrayToken)dss.Data["CRLs"]).Data);
                 return ((DictionaryToken)dss.Data["VRI"]).Data.Count;
             }
-        }
-
-        private static byte[] Contents(byte[] pdf)
-        {
-            string texto = new string(pdf.Select(b => (char)b).ToArray());
-            int i = texto.LastIndexOf("/Contents <", StringComparison.Ordinal) + "/Contents <".Length;
-            return Org.BouncyCastle.Utilities.Encoders.Hex.Decode(texto.Substring(i, texto.IndexOf('>', i) - i));
         }
 
         /// <summary>The SHA-256 of the last signature's byte range.</summary>

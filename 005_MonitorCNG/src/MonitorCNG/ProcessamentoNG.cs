@@ -14,6 +14,7 @@ using rendaTo.MonitorCNG.service.rendato;
 using System.Collections.Generic;
 using MonitorLIB;
 using System.Windows.Forms;
+using MessageBox = System.Windows.Forms.MessageBox;
 using System.Web;
 using rendaTo.MonitorCNG.service.admp;
 using System.Security.Cryptography.Pkcs;
@@ -294,7 +295,7 @@ namespace MonitorCNG
 
                 RetornoProcessamento retorno = new RetornoProcessamento();
                 retorno.Id = procInfo.idProcessamento;
-                retorno.Status = StatusProcessamentoAssinatura.Assinada;
+                retorno.Status = StatusProcessamentoAssinatura.Concluido;
                 retorno.Resultado = certSigned;
                 retorno.Erro = null;
                 //Validação se o arquivo é PAdES
@@ -302,7 +303,7 @@ namespace MonitorCNG
                 {
                     if (!PadesUtil.VerifyTimestampToken(certSigned))
                     {
-                        retorno.Status = StatusProcessamentoAssinatura.AssinadaSemTimestamp;
+                        retorno.Status = StatusProcessamentoAssinatura.Concluido_Atencao;
                     }
                 }
                 //Envia o resultado para ser comtemplado pelo WebMethod
@@ -366,7 +367,7 @@ namespace MonitorCNG
 
                 RetornoProcessamento retorno = new RetornoProcessamento();
                 retorno.Id = procInfo.idProcessamento;
-                retorno.Status = StatusProcessamentoAssinatura.Assinada;
+                retorno.Status = StatusProcessamentoAssinatura.Concluido;
                 retorno.Resultado = concatSigned;
                 retorno.Erro = null;
                 
@@ -423,7 +424,7 @@ namespace MonitorCNG
 
                 RetornoProcessamento retorno = new RetornoProcessamento();
                 retorno.Id = procInfo.idProcessamento;
-                retorno.Status = StatusProcessamentoAssinatura.Assinada;
+                retorno.Status = StatusProcessamentoAssinatura.Concluido;
                 retorno.Resultado = concatSigned;
                 retorno.Erro = null;
                 service.ClientCertificates.Clear();
@@ -533,7 +534,7 @@ namespace MonitorCNG
 
                 RetornoProcessamento retorno = new RetornoProcessamento();
                 retorno.Id = procInfo.idProcessamento;
-                retorno.Status = StatusProcessamentoAssinatura.Assinada;
+                retorno.Status = StatusProcessamentoAssinatura.Concluido;
                 retorno.Resultado = certSigned;
                 retorno.Erro = null;
 
@@ -602,7 +603,7 @@ namespace MonitorCNG
 
                 RetornoProcessamento retorno = new RetornoProcessamento();
                 retorno.Id = procInfo.idProcessamento;
-                retorno.Status = StatusProcessamentoAssinatura.Assinada;
+                retorno.Status = StatusProcessamentoAssinatura.Concluido;
                 retorno.Resultado = certSigned;
                 retorno.Erro = null;
 
@@ -674,7 +675,7 @@ namespace MonitorCNG
                 RetornoProcessamento retorno = new RetornoProcessamento()
                 {
                     Id = procInfo.idProcessamento,
-                    Status = StatusProcessamentoAssinatura.Assinada,
+                    Status = StatusProcessamentoAssinatura.Concluido,
                     Resultado = arquivoAssinado,
                     Erro = null
                 };
@@ -732,7 +733,7 @@ namespace MonitorCNG
                 RetornoProcessamento retorno = new RetornoProcessamento()
                 {
                     Id = processamentoXML.idProcessamento,
-                    Status = StatusProcessamentoAssinatura.Assinada,
+                    Status = StatusProcessamentoAssinatura.Concluido,
                     Resultado = arquivoAssinado,
                     Erro = null
                 };
