@@ -130,7 +130,7 @@ namespace StandInServer
                     return Emitir("Assinatura", p["parametroCertificadoAssinado"], "Guarda=" + p["indGuarda"] + ";Valor=1,00");
                 case "CalcularValorOperacaoCobranca":
                     int assinaturas = int.Parse(p["numeroAssinaturas"]), guardas = int.Parse(p["numeroGuardas"]);
-                    return Emitir("Cobranca", p["parametroCertificadoAssinado"], "Assinaturas=" + assinaturas + ";Guardas=" + guardas + ";Valor=" + (assinaturas * 1.00m + guardas * 0.50m).ToString("0.00"));
+                    return Emitir("Cobranca", p["parametroCertificadoAssinado"], "Assinaturas=" + assinaturas + ";Guardas=" + guardas + ";Valor=" + (assinaturas * 1.00m + guardas * 0.50m).ToString("0.00", new System.Globalization.CultureInfo("pt-BR")));
                 case "updateProcessamento":
                     List<string> checks = new List<string> { "cades: " + VerificarParametro(p["parametroCertificadoAssinado"]) };
                     checks.Add("assinatura: " + (string.IsNullOrEmpty(p["assinaturaBase64"]) ? "ausente"
