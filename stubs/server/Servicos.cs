@@ -255,8 +255,10 @@ namespace StandInServer
             return Resposta.Texto("", "application/json", 404);
         }
 
+        /// <summary>The holder's stamp image; one at a time, as Mono's libgdiplus does not draw text from several threads at once.</summary>
         private static string Imagem(X509Certificate cert)
         {
+            lock (typeof(Graphics))
             using (Bitmap imagem = new Bitmap(300, 80))
             using (Graphics g = Graphics.FromImage(imagem))
             using (Font fonte = new Font(FontFamily.GenericSansSerif, 9))

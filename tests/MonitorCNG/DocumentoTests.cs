@@ -34,6 +34,22 @@ namespace Backend.Tests.MonitorCng
         }
 
         [Fact]
+        public void Pdf_ThreeVisibleStampsSentTogether_AreProcessedInTurn()
+        {
+            int[] ids = { 5021, 5022, 5023 };
+            foreach (int id in ids)
+                Monitorado.Documento(id, "contrato.pdf", Documentos.Pdf());
+            foreach (int id in ids)
+                Monitorado.Get("?t=" + Monitorado.Thumbprint + "&i=" + id + "&d=" + id + Posicao);
+            foreach (int id in ids)
+            {
+                Monitorado.Relato relato = Monitorado.Esperar(id, "updateProcessamento");
+                Assert.Equal(StatusProcessamentoAssinatura.Concluido, relato.Retorno.Status);
+                Assert.Equal(1, Documentos.AssinaturasValidas(relato.Resultado));
+            }
+        }
+
+        [Fact]
         public void Pdf_InvisibleWithoutPosition()
         {
             Monitorado.Relato relato = Assinar(5002, "contrato.pdf", Documentos.Pdf(), "");

@@ -1,6 +1,7 @@
 using System;
 using System.Configuration;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using Xunit;
 using Xunit.Abstractions;
 using Xunit.Sdk;
@@ -26,6 +27,9 @@ namespace Backend.Tests
 
         public static void Garantir()
         {
+            // System.Web's configuration manager points the same hook at its own map when its
+            // class is first used (the SOAP clients do): it runs first, so that it does not undo this.
+            RuntimeHelpers.RunClassConstructor(typeof(System.Web.Configuration.WebConfigurationManager).TypeHandle);
             Type provider = typeof(ApplicationSettingsBase).Assembly.GetType("System.Configuration.CustomizableFileSettingsProvider", true);
             provider.GetField("webConfigurationFileMapType", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, typeof(ArquivoDeTeste));
 

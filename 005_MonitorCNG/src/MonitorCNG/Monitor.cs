@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Drawing;
 using System.IO;
 using System.Net;
@@ -11,12 +12,14 @@ namespace MonitorCNG
 {
     /// <summary>
     /// Janela do monitor: recebe as requisições da página por HTTP local (query string ou JSON por
-    /// POST) e as entrega ao ProcessamentoNG fora da thread da interface. É o monitor cujo Invoke
-    /// os diálogos de gravação usam.
+    /// POST) e as entrega ao ProcessamentoNG fora da thread da interface, uma de cada vez e na ordem
+    /// em que chegaram (a libgdiplus do Mono não desenha textos em várias threads ao mesmo tempo).
+    /// É o monitor cujo Invoke os diálogos de gravação usam.
     /// </summary>
     public class Monitor : Form
     {
         private readonly HttpListener listener = new HttpListener();
+        private readonly BlockingCollection<string> requisicoes = new BlockingCollection<string>();
 
         public Monitor()
         {
@@ -32,6 +35,7 @@ namespace MonitorCNG
             listener.Prefixes.Add(Settings.Default.UrlMonitor);
             listener.Start();
             new Thread(Ouvir) { IsBackground = true }.Start();
+            new Thread(Processar) { IsBackground = true }.Start();
             FormClosed += (s, e) => listener.Close();
         }
 
@@ -59,8 +63,14 @@ namespace MonitorCNG
                 ctx.Response.AddHeader("Access-Control-Allow-Origin", "*");
                 ctx.Response.Close();
 
-                ThreadPool.QueueUserWorkItem(_ => ProcessamentoNG.ProcessarRequisicao(data, this));
+                requisicoes.Add(data);
             }
+        }
+
+        private void Processar()
+        {
+            foreach (string data in requisicoes.GetConsumingEnumerable())
+                ProcessamentoNG.ProcessarRequisicao(data, this);
         }
     }
 }
