@@ -130,10 +130,11 @@ namespace Backend.Tests.MonitorCng
             foreach (string pedido in pedidos)
             {
                 long antes = File.Exists(log) ? new FileInfo(log).Length : 0;
+                string texto = File.Exists(log) ? File.ReadAllText(log) : "";
                 Monitorado.Get("?t=" + new string('0', 40) + pedido);
                 for (int i = 0; i < 100 && (!File.Exists(log) || new FileInfo(log).Length == antes); i++)
                     System.Threading.Thread.Sleep(100);
-                Assert.Contains("O certificado procurado não existe no repositório do Windows.", File.ReadAllText(log).Substring((int)antes));
+                Assert.Contains("O certificado procurado não existe no repositório do Windows.", File.ReadAllText(log).Substring(texto.Length));
             }
             Assert.True(Monitorado.Nada(5009) && Monitorado.Nada(5010) && Monitorado.Nada(5011));
         }

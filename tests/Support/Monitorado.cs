@@ -26,7 +26,11 @@ namespace Backend.Tests
             StandIn.Garantir();
             lock (typeof(Monitorado))
                 if (monitor == null)
+                {
+                    // One connection to the stand-in: a response the monitor leaves open stops its next request.
+                    ServicePointManager.FindServicePoint(new Uri("http://127.0.0.1:" + StandIn.Porta + "/")).ConnectionLimit = 1;
                     monitor = new global::MonitorCNG.Monitor();
+                }
         }
 
         public static void Get(string query)

@@ -474,6 +474,7 @@ namespace MonitorCNG
                 StreamReader sr = new StreamReader(resposneStream);
 
                 string json = sr.ReadToEnd();
+                response.Close();
 
                 var objectId = json.Replace("\"", "");
                 var doc = System.Convert.FromBase64String(objectId);
@@ -497,6 +498,7 @@ namespace MonitorCNG
                     resposneStream = response.GetResponseStream();
                     sr = new StreamReader(resposneStream);
                     string jsonCA = sr.ReadToEnd();
+                    response.Close();
                     certificadoAtributoString = JObject.Parse(jsonCA)["CA"].ToObject<string>();
                     nomeCertificadoAtributo = JObject.Parse(jsonCA)["Nome"].ToObject<string>();
                     certificadoAtributo = System.Convert.FromBase64String(certificadoAtributoString.Replace("\"", ""));
@@ -588,6 +590,7 @@ namespace MonitorCNG
                 StreamReader sr = new StreamReader(resposneStream);
 
                 string json = sr.ReadToEnd();
+                response.Close();
 
                 var objectId = json.Replace("\"", "");
                 var doc = System.Convert.FromBase64String(objectId);
@@ -773,6 +776,7 @@ namespace MonitorCNG
                 response.GetResponseStream().CopyTo(memoryStream);
                 buffer = memoryStream.ToArray();
             }
+            response.Close();
 
             return buffer;
         }
