@@ -129,11 +129,12 @@ namespace Backend.Tests.MonitorCng
             string[] pedidos = { "&i=5009&d=5009", "&i=5010&a=1&g=0", "&i=5011&Hash=AAAA&AlgoritmoAssinatura=SHA1&RSA=true" };
             foreach (string pedido in pedidos)
             {
-                string antes = File.Exists(log) ? File.ReadAllText(log) : "";
+                long antes = File.Exists(log) ? new FileInfo(log).Length : 0;
+                string texto = File.Exists(log) ? File.ReadAllText(log) : "";
                 Monitorado.Get("?t=" + new string('0', 40) + pedido);
-                for (int i = 0; i < 100 && (!File.Exists(log) || File.ReadAllText(log).Length == antes.Length); i++)
+                for (int i = 0; i < 100 && (!File.Exists(log) || new FileInfo(log).Length == antes); i++)
                     System.Threading.Thread.Sleep(100);
-                Assert.Contains("O certificado procurado não existe no repositório do Windows.", File.ReadAllText(log).Substring(antes.Length));
+                Assert.Contains("O certificado procurado não existe no repositório do Windows.", File.ReadAllText(log).Substring(texto.Length));
             }
             Assert.True(Monitorado.Nada(5009) && Monitorado.Nada(5010) && Monitorado.Nada(5011));
         }
