@@ -385,16 +385,16 @@ namespace EvdeMex
                     if (ext.Oid.Value == "2.5.29.17" || ext.Oid.Value == "2.5.29.7")
                     {
                         string data = ext.Format(true);
-                        // Matches the label text of Format(true) literally, so a different label
-                        // wording on the machine means no match and the method throws.
-                        if (data.Contains("Nome RFC822="))
+                        // Format(true) labels the e-mail in the system's language: "Nome RFC822="
+                        // in Portuguese, "RFC822 Name=" in English (and on Mono).
+                        string rotulo = data.Contains("Nome RFC822=") ? "Nome RFC822=" : "RFC822 Name=";
+                        if (data.Contains(rotulo))
                         {
-                            string email = data.Substring(data.IndexOf("Nome RFC822=")+"Nome RFC822=".Length);
-                            // The e-mail ends where the next "Outro Nome" entry begins; when there
-                            // is none, everything to the end of the text is returned, including
-                            // any trailing line break.
-                            if (email.Contains("\r\nOutro Nome"))
-                                return email.Substring(0, email.IndexOf("\r\nOutro Nome")); 
+                            string email = data.Substring(data.IndexOf(rotulo)+rotulo.Length);
+                            // The e-mail ends at the end of its line, where the next entry begins;
+                            // when it is the last one, the rest of the text is returned.
+                            if (email.Contains(Environment.NewLine))
+                                return email.Substring(0, email.IndexOf(Environment.NewLine)); 
                             else
                                 return email;
                         }

@@ -115,17 +115,17 @@ namespace QuaneVia
             else
                 abc = "";
 
-            if (this.sOqueAconteceu.Length > 0)
+            if (!String.IsNullOrEmpty(this.sOqueAconteceu))
                 abc = abc + this.sOqueAconteceu + "\n";
             else
                 abc = abc + "";
 
-            if (this.sAcaoUsuario.Length > 0)
+            if (!String.IsNullOrEmpty(this.sAcaoUsuario))
                 abc = abc + this.sAcaoUsuario + "\n";
             else
                 abc = abc + "";
 
-            if (this.sInformacaoSuporte.Length > 0)
+            if (!String.IsNullOrEmpty(this.sInformacaoSuporte))
                 abc = abc + this.sInformacaoSuporte + "\n";
             else
                 abc = abc + "";
@@ -231,7 +231,7 @@ namespace QuaneVia
                 {
                     texto = trataEvbeRen(texto, (EvbeRen)obj);
                 }
-                else if (obj.GetType() == typeof(Exception))
+                else if (obj is Exception)
                 {
                     texto = trataException(texto, (Exception)obj);
                 }

@@ -157,6 +157,7 @@ namespace QuaneVia
                 Ping pingSender = new Ping();
 
                 PingReply reply = pingSender.Send(IPAddress.Parse(Settings.Default.SysLogIP));
+                pingSender.Dispose();
 
                 if (reply != null && reply.Status != IPStatus.Success)
                 {
@@ -196,7 +197,7 @@ namespace QuaneVia
                     //Envia a linha pedente.
                     using (UdpClient udp = new UdpClient(514))
                     {
-                        byte[] strDados = Encoding.ASCII.GetBytes(str);
+                        byte[] strDados = Encoding.UTF8.GetBytes(str);
                         udp.Send(strDados, strDados.Length, ep);
                     }
                 }

@@ -132,6 +132,8 @@ namespace QuaneVia
                 lbl1.ForeColor = Color.FromArgb(87, 142, 31);
                 ph.Controls.Add(lbl1);
             }
+            else
+                ph.Controls.Add(new LiteralControl(">"));
             ph.Controls.Add(new LiteralControl("</div>"));
             if (_retornoAtivo)
             {

@@ -79,10 +79,11 @@ namespace QuaneVia
             {
                 if (atualval == null || atualval == "") atualval = "0,0000";
 
-                // Dots become commas so Convert.ToDecimal, which parses with the current culture,
-                // reads a comma as the decimal separator; "1.5" becomes "1,5". Thousands dots are
-                // turned into commas the same way.
-                atualval = atualval.Replace(".", ",");
+                // Without a comma, dots become commas so Convert.ToDecimal, which parses with the
+                // current culture, reads a comma as the decimal separator; "1.5" becomes "1,5". A
+                // value that has a comma, such as "1.234,50", keeps its dots as thousands
+                // separators.
+                if (!atualval.Contains(",")) atualval = atualval.Replace(".", ",");
                 var mask = "{0:N" + decimais + "}";
                 // With decimais 2 and input "1234,5", N2 gives "1.234,50" under a comma-decimal
                 // culture. A negative decimais makes an invalid format string and ends in the

@@ -12,6 +12,10 @@ namespace QuaneVia
     /// </summary>
     public class SerializacaoXml
     {   
+        // A serializer made with extra types is a new generated assembly that is never unloaded,
+        // so one is kept for each type and set of extra types.
+        private static readonly System.Collections.Concurrent.ConcurrentDictionary<string, XmlSerializer> serializadores = new System.Collections.Concurrent.ConcurrentDictionary<string, XmlSerializer>();
+
         public static string Serializa(object objeto)
         {
             try
@@ -56,7 +60,7 @@ namespace QuaneVia
                 if (tipos == null)
                     sr = new XmlSerializer(objType);
                 else
-                    sr = new XmlSerializer(objType, tipos);
+                    sr = serializadores.GetOrAdd(objType.AssemblyQualifiedName + ";" + string.Join(";", Array.ConvertAll(tipos, t => t.AssemblyQualifiedName)), chave => new XmlSerializer(objType, tipos));
 
                 MemoryStream stream = new MemoryStream();
 

@@ -186,10 +186,8 @@ namespace QuaneVia
                 string multiplicador1 = "74185216374";
 
                 int soma = 0;
-                // The loop runs i = 1..10, so only the first ten digits are multiplied by the
-                // first ten weights of multiplicador1; the eleventh weight and the eleventh digit
-                // never enter the sum.
-                for (int i = 1; i < 11; i++)
+                // Each of the eleven digits is multiplied by its weight in multiplicador1.
+                for (int i = 1; i < 12; i++)
                 {
                     int mult = Convert.ToInt32(multiplicador1.Substring(i - 1, 1));
                     int num = Convert.ToInt32(cei.Substring(i - 1, 1));
@@ -205,9 +203,8 @@ namespace QuaneVia
                 unidade = soma - ((soma / 10) * 10);
                 int dv = Convert.ToInt32(cei.Substring(11, 1));
 
-                // When unidade is 0 the expected digit is 10, which a single digit can never
-                // equal, so such numbers always return false.
-                int digitoVerificadorResultante = 10 - unidade;
+                // When unidade is 0 the expected digit is 0, not 10.
+                int digitoVerificadorResultante = (10 - unidade) % 10;
                 return dv == digitoVerificadorResultante;
             }
             catch
@@ -444,10 +441,10 @@ namespace QuaneVia
             }
 
 
-            //Verificando se tem alguma letra
+            //Verificando se tem alguma letra (o P inicial do produtor rural de SP é aceito)
             foreach (char c in strIE)
             {
-                if (char.IsLetter(c))
+                if (char.IsLetter(c) && !(c == 'P' && strUF.ToUpper() == "SP" && strIE.Trim().LastIndexOf('P') == 0))
                 {
                     return false;
                 }
@@ -457,9 +454,8 @@ namespace QuaneVia
             for (intN = 1; intN <= strIE.Trim().Length; intN++)
             {
                 // Only digits and 'P' are copied into strIEAux, so punctuation such as '.', '-'
-                // and '/' is dropped. The loop bound uses the trimmed length but indexes the
-                // untrimmed string, so leading spaces shift which characters are read.
-                if (("0123456789P".IndexOf(strIE.Substring(intN - 1, 1), 0, StringComparison.OrdinalIgnoreCase) + 1) > 0) { strIEAux = strIEAux + strIE.Substring(intN - 1, 1); }
+                // and '/' is dropped. Leading and trailing spaces are left out.
+                if (("0123456789P".IndexOf(strIE.Trim().Substring(intN - 1, 1), 0, StringComparison.OrdinalIgnoreCase) + 1) > 0) { strIEAux = strIEAux + strIE.Trim().Substring(intN - 1, 1); }
             }
 
             string value = strUF.ToUpper();
@@ -760,12 +756,11 @@ namespace QuaneVia
                         intxs = 2;
                         intSoma = 0;
 
-                        // This pass reads strIEBase, which holds the digit the user typed at
-                        // position 12 and not the one just computed, so a wrong first digit is
-                        // caught only by the final comparison.
+                        // This pass reads strIEDig, which holds the first digit just computed, so
+                        // a wrong first digit fails the final comparison.
                         for (intN = 12; intN >= 1; intN += -1)
                         {
-                            intN1 = int.Parse(strIEBase.Substring(intN - 1, 1)) * intxs;
+                            intN1 = int.Parse(strIEDig.Substring(intN - 1, 1)) * intxs;
                             intSoma = intSoma + intN1;
                             intxs++;
 
@@ -777,7 +772,7 @@ namespace QuaneVia
 
                         intDZN = intSoma % 11;
                         aux01 = (intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Substring((intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Length - 1);
-                        strIEDig = (strIEBase.Substring(0, 12) + aux01);
+                        strIEDig = (strIEDig + aux01);
 
                         if (strIEDig == strIEAux)
                         {
@@ -965,12 +960,8 @@ namespace QuaneVia
 
                         if (intN1 > 9)
                         {
-                            // string.Format with a format string that has no placeholder returns
-                            // the literal "00" or "000", so aux01 is always "00", the
-                            // tens-plus-units step always adds 0, and the while condition is false
-                            // from the start; the loop body therefore never runs, strIEDig keeps
-                            // its 12-character value, and no MG number can equal strIEAux.
-                            aux01 = string.Format("00", intN1);
+                            // Two-digit products have their two digits added: 12 gives 1 + 2 = 3.
+                            aux01 = string.Format("{0:00}", intN1);
                             intN1 = int.Parse(aux01.Substring(0, 1)) + int.Parse(aux01.Substring(aux01.Length - 1));
                         }
 
@@ -979,37 +970,39 @@ namespace QuaneVia
 
                     intN1 = intSoma;
 
-                    while (string.Format("000", intN1).Substring(string.Format("000", intN1).Length - 1) != "0")
+                    // The sum is raised to the next multiple of ten; the first check digit is what
+                    // was added.
+                    while (string.Format("{0:000}", intN1).Substring(string.Format("{0:000}", intN1).Length - 1) != "0")
                     {
                         intN1 = intN1 + 1;
+                    }
 
-                        aux01 = string.Format("00", (intN1 - intSoma)).Substring(string.Format("00", (intN1 - intSoma)).Length - 1);
-                        strIEDig = (strIEBase.Substring(0, 11) + aux01);
-                        intSoma = 0;
-                        intxs = 2;
+                    aux01 = string.Format("{0:00}", (intN1 - intSoma)).Substring(string.Format("{0:00}", (intN1 - intSoma)).Length - 1);
+                    strIEDig = (strIEBase.Substring(0, 11) + aux01);
+                    intSoma = 0;
+                    intxs = 2;
 
-                        for (intN = 12; intN >= 1; intN += -1)
+                    for (intN = 12; intN >= 1; intN += -1)
+                    {
+                        intN1 = int.Parse(strIEDig.Substring(intN - 1, 1));
+                        intN1 = intN1 * intxs;
+
+                        intSoma = intSoma + intN1;
+                        intxs++;
+
+                        if (intxs > 11)
                         {
-                            intN1 = int.Parse(strIEDig.Substring(intN - 1, 1));
-                            intN1 = intN1 * intxs;
-
-                            intSoma = intSoma + intN1;
-                            intxs++;
-
-                            if (intxs > 11)
-                            {
-                                intxs = 2;
-                            }
+                            intxs = 2;
                         }
+                    }
 
-                        intDZN = intSoma % 11;
-                        aux01 = (intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Substring((intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Length - 1);
-                        strIEDig = strIEDig + aux01;
+                    intDZN = intSoma % 11;
+                    aux01 = (intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Substring((intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Length - 1);
+                    strIEDig = strIEDig + aux01;
 
-                        if (strIEDig == strIEAux)
-                        {
-                            bValido = true;
-                        }
+                    if (strIEDig == strIEAux)
+                    {
+                        bValido = true;
                     }
 
                     break;
@@ -1422,13 +1415,13 @@ namespace QuaneVia
                         strIEBase = (strIEAux.Trim() + "0000000000000").Substring(0, 13);
                         strIEDig = (strIEBase.Substring(1, 8));
                         // The weight sequence skips 2 and 9, giving 1,3,4,5,6,7,8,10 over the
-                        // first eight digits. The remainder mod 11 is the digit, and only its last
-                        // character is kept, so a remainder of 10 becomes 0.
+                        // eight digits after the P. The remainder mod 11 is the digit, and only
+                        // its last character is kept, so a remainder of 10 becomes 0.
                         intxs = 1;
                         intSoma = 0;
                         for (intN = 1; intN <= 8; intN++)
                         {
-                            intN1 = int.Parse(strIEBase.Substring(intN - 1, 1)) * intxs;
+                            intN1 = int.Parse(strIEBase.Substring(intN, 1)) * intxs;
                             intSoma = intSoma + intN1;
                             intxs++;
                             if (intxs == 2) { intxs = 3; }
@@ -1437,7 +1430,7 @@ namespace QuaneVia
 
                         intDZN = intSoma % 11;
                         aux01 = System.Convert.ToString(intDZN).Substring(System.Convert.ToString(intDZN).Length - 1);
-                        strIEDig = (strIEBase.Substring(0, 8) + aux01 + strIEBase.Substring(10, 3));
+                        strIEDig = (strIEBase.Substring(0, 9) + aux01 + strIEBase.Substring(10, 3));
 
                     }
                     else
@@ -1620,11 +1613,13 @@ namespace QuaneVia
         /// <returns></returns>
         public static bool isEmail(string Email)
         {
-            // The local part must start with a letter or digit, and each '_', '.' or '-' may be
-            // followed by more alphanumerics; the domain must end in a dot plus at least two
-            // letters. Only ASCII letters and digits are accepted, so any other character rejects
-            // the address. A null Email makes IsMatch throw ArgumentNullException.
-            System.Text.RegularExpressions.Regex objRegex = new System.Text.RegularExpressions.Regex(@"^[A-Za-z0-9](([_\.\-]?[a-zA-Z0-9]*)*)@([A-Za-z0-9]+)(([\.\-]?[a-zA-Z0-9]+)*)\.([A-Za-z]{2,})$");
+            // The local part must start with a letter or digit, followed by letters, digits, '_',
+            // '.' or '-'; the domain is alphanumeric runs joined by single '.' or '-' and must end
+            // in a dot plus at least two letters. Only ASCII letters and digits are accepted, so
+            // any other character rejects the address. No group can match the same text in two
+            // ways, so a long address that fails does not backtrack without end. A null Email
+            // makes IsMatch throw ArgumentNullException.
+            System.Text.RegularExpressions.Regex objRegex = new System.Text.RegularExpressions.Regex(@"^[A-Za-z0-9][_\.\-a-zA-Z0-9]*@[A-Za-z0-9]+([\.\-][a-zA-Z0-9]+)*\.[A-Za-z]{2,}$");
 
             return objRegex.IsMatch(Email);
         }

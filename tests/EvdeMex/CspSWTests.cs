@@ -60,7 +60,9 @@ namespace Backend.Tests.EvdeMex
             Assert.Equal("FULANO DE TAL", CspSW.GetResponsavelByCertificate(Pki.Cert("empresa")));
             // e-CPF: the whole 2.16.76.1.3.1 value (birth date, CPF, NIS, RG, issuer).
             Assert.StartsWith("1503198012345678909", CspSW.GetResponsavelByCertificate(Pki.Cert("fulano")));
-            Assert.Equal("fulano@example.com", CspSW.GetEmailByCertificate(Pki.Cert("fulano")).Trim());
+            Assert.Equal("fulano@example.com", CspSW.GetEmailByCertificate(Pki.Cert("fulano")));
+            // Labelled in English (and on Mono), and followed by no other entry.
+            Assert.Equal("ana@example.com", CspSW.GetEmailByCertificate(Pki.SoEmail("ana@example.com")));
         }
 
         [Fact]

@@ -64,6 +64,9 @@ namespace Backend.Tests.QuaneVia
             Assert.Equal("externa" + nl + nl + "Inner Exception" + nl + "=========" + nl + "interna" + nl + nl
                 + nl + "O que aconteceu" + nl + "--------" + nl + "Aconteceu" + nl,
                 erro.getMensagemDetalhesFormatadaFromEvbeRen());
+            // An inner exception of a derived type is shown as well.
+            Assert.Equal("externa" + nl + nl + "Inner Exception" + nl + "=========" + nl + "interna" + nl + nl,
+                new EvbeRen("externa", new ArgumentException("interna")).getMensagemDetalhesFormatadaFromEvbeRen());
         }
     }
 }

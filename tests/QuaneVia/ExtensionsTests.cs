@@ -25,7 +25,8 @@ namespace Backend.Tests.QuaneVia
         public void CertificateEntries()
         {
             Assert.Equal("FULANO DE TAL", Pki.Cert("empresa").GetResponsavel());
-            Assert.Equal("empresa@example.com", Pki.Cert("empresa").GetEmail().Trim());
+            Assert.Equal("empresa@example.com", Pki.Cert("empresa").GetEmail());
+            Assert.Equal("ana@example.com", Pki.SoEmail("ana@example.com").GetEmail());
             Assert.Equal("11222333000181", Pki.Cert("empresa").GetDocumento());
             Assert.Equal("12345678909", Pki.Cert("fulano").GetDocumento());
             Assert.Equal("SP", Pki.Cert("empresa").GetUFCNPJ());

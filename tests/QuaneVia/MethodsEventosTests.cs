@@ -20,6 +20,7 @@ namespace Backend.Tests.QuaneVia
         public void SetNumericToDisplay_InPtBr()
         {
             Assert.Equal("1.234,50", Methods.SetNumericToDisplay("1234.5", 2));
+            Assert.Equal("1.234,50", Methods.SetNumericToDisplay("1.234,50", 2));
             Assert.Equal("0,00", Methods.SetNumericToDisplay(null, 2));
             Assert.Null(Methods.SetNumericToDisplay("abc", 2));
         }

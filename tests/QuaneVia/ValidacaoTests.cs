@@ -1,3 +1,4 @@
+using System;
 using QuaneVia;
 using Xunit;
 
@@ -15,9 +16,11 @@ namespace Backend.Tests.QuaneVia
             Assert.False(Validacao.isCnpj("11.222.333/0001-82"));
             Assert.True(Validacao.isCpfCnpj("52998224725"));
             Assert.True(Validacao.isCpfCnpj("11222333000181"));
-            Assert.True(Validacao.isCei("12.345.67890-15"));
-            Assert.False(Validacao.isCei("123456789016"));
-            Assert.True(Validacao.isCeiCnpj("123456789015"));
+            // All eleven digits are weighted; a reduced sum ending in 0 gives check digit 0.
+            Assert.True(Validacao.isCei("12.345.67890-10"));
+            Assert.False(Validacao.isCei("123456789015"));
+            Assert.True(Validacao.isCei("100000000018"));
+            Assert.True(Validacao.isCeiCnpj("123456789010"));
             Assert.True(Validacao.isTituloEleitor("102345670183"));
             Assert.True(Validacao.isTituloEleitor("004356870906"));
             Assert.False(Validacao.isTituloEleitor("004356870907"));
@@ -33,6 +36,11 @@ namespace Backend.Tests.QuaneVia
             Assert.True(Validacao.isIE("123.45678-50", "PR"));
             Assert.False(Validacao.isIE("123.45678-51", "PR"));
             Assert.True(Validacao.isIE("ISENTO", "RJ"));
+            Assert.True(Validacao.isIE("062.307.904/0081", "MG"));
+            Assert.False(Validacao.isIE("062.307.904/0082", "MG"));
+            // SP rural producer: P, eight digits, the check digit, three more.
+            Assert.True(Validacao.isIE("P-01100424.3/002", "SP"));
+            Assert.False(Validacao.isIE("P-01100424.4/002", "SP"));
         }
 
         [Fact]
@@ -54,6 +62,10 @@ namespace Backend.Tests.QuaneVia
             Assert.False(Validacao.isNumero("abc"));
             Assert.True(Validacao.isEmail("fulano.tal@example.com.br"));
             Assert.False(Validacao.isEmail("fulano@@example.com"));
+            // A long text that is no address is refused at once, not after exponential backtracking.
+            System.Threading.Tasks.Task<bool> longo = System.Threading.Tasks.Task.Run(() => Validacao.isEmail(new string('a', 30) + "!"));
+            Assert.True(longo.Wait(TimeSpan.FromSeconds(10)));
+            Assert.False(longo.Result);
             Assert.True(Validacao.isEanGtin("7891000315507"));
             Assert.False(Validacao.isEanGtin("7891000315508"));
         }

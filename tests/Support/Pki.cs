@@ -43,6 +43,27 @@ namespace Backend.Tests
             }
         }
 
+        /// <summary>
+        /// A self-signed certificate whose only alternative name is the e-mail, which Mono, like
+        /// an English Windows, labels "RFC822 Name=".
+        /// </summary>
+        public static X509Certificate2 SoEmail(string email)
+        {
+            var geradorChaves = new Org.BouncyCastle.Crypto.Generators.RsaKeyPairGenerator();
+            geradorChaves.Init(new Org.BouncyCastle.Crypto.KeyGenerationParameters(new Org.BouncyCastle.Security.SecureRandom(), 1024));
+            var chaves = geradorChaves.GenerateKeyPair();
+            var nome = new Org.BouncyCastle.Asn1.X509.X509Name("CN=" + email);
+            var gerador = new Org.BouncyCastle.X509.X509V3CertificateGenerator();
+            gerador.SetSerialNumber(Org.BouncyCastle.Math.BigInteger.One);
+            gerador.SetIssuerDN(nome);
+            gerador.SetSubjectDN(nome);
+            gerador.SetNotBefore(DateTime.UtcNow.AddDays(-1));
+            gerador.SetNotAfter(DateTime.UtcNow.AddDays(1));
+            gerador.SetPublicKey(chaves.Public);
+            gerador.AddExtension(Org.BouncyCastle.Asn1.X509.X509Extensions.SubjectAlternativeName, false, new Org.BouncyCastle.Asn1.X509.GeneralNames(new Org.BouncyCastle.Asn1.X509.GeneralName(Org.BouncyCastle.Asn1.X509.GeneralName.Rfc822Name, email)));
+            return new X509Certificate2(gerador.Generate(new Org.BouncyCastle.Crypto.Operators.Asn1SignatureFactory("SHA256WithRSA", chaves.Private)).GetEncoded());
+        }
+
         public const string CnFulano = "FULANO DE TAL:12345678909";
         public const string CnEmpresa = "EMPRESA TESTE LTDA:11222333000181";
     }

@@ -216,8 +216,8 @@ namespace QuaneVia.ExtensionMethods
         }
 
         /// <summary>
-        /// Returns the text after the first "Nome RFC822=" label, up to the next "Outro Nome" line,
-        /// or up to the end of the text.
+        /// Returns the text after the first "Nome RFC822=" label (Portuguese) or else "RFC822 Name="
+        /// (English, Mono), up to the end of its line, or up to the end of the text.
         /// </summary>
         public static string GetEmail(this X509Certificate2 certificate)
         {
@@ -233,13 +233,14 @@ namespace QuaneVia.ExtensionMethods
                     if (extension.Oid.Value == "2.5.29.17" || extension.Oid.Value == "2.5.29.7")
                     {
                         string dados = extension.Format(true);
-                        if (dados.Contains("Nome RFC822="))
+                        string rotulo = dados.Contains("Nome RFC822=") ? "Nome RFC822=" : "RFC822 Name=";
+                        if (dados.Contains(rotulo))
                         {
-                            string retorno = dados.Substring(dados.IndexOf("Nome RFC822=") + "Nome RFC822=".Length);
+                            string retorno = dados.Substring(dados.IndexOf(rotulo) + rotulo.Length);
 
 
-                            if (retorno.Contains("\r\nOutro Nome"))
-                                return retorno.Substring(0, retorno.IndexOf("\r\nOutro Nome"));
+                            if (retorno.Contains(Environment.NewLine))
+                                return retorno.Substring(0, retorno.IndexOf(Environment.NewLine));
 
                             return retorno;    
                             
