@@ -21,10 +21,10 @@ namespace MonitorLIB
             {
                 // OpenSubKey returns null if the Run key is missing, so the next line throws and
                 // the catch skips the registry entry; the shortcut step still runs.
-                RegistryKey oKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run", true);
-                // The path is wrapped in double quotes so a path containing spaces still launches
-                // as one command; the value name must match the one UnRegister deletes.
-                oKey.SetValue("rendaTo Monitor", '"' + ExecutablePath + '"');
+                using (RegistryKey oKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run", true))
+                    // The path is wrapped in double quotes so a path containing spaces still
+                    // launches as one command; the value name must match the one UnRegister deletes.
+                    oKey.SetValue("rendaTo Monitor", '"' + ExecutablePath + '"');
             }
             catch (Exception e)
             {
@@ -59,10 +59,10 @@ namespace MonitorLIB
         {
             try
             {
-                RegistryKey oKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run", true);
-                // DeleteValue throws when the value is absent; the catch makes repeated calls
-                // harmless.
-                oKey.DeleteValue("rendaTo Monitor");
+                using (RegistryKey oKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run", true))
+                    // DeleteValue throws when the value is absent; the catch makes repeated calls
+                    // harmless.
+                    oKey.DeleteValue("rendaTo Monitor");
             }
             catch (Exception e)
             {
