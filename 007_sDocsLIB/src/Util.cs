@@ -35,7 +35,7 @@ namespace sDocsLIB
             try
             {
                 if (certificate == null) throw new Exception("O certificado deve ser informado.");
-                return Parse(certificate.Subject, "CN=").FirstOrDefault();
+                return Parse(certificate.Subject, "CN=")?.FirstOrDefault();
             }
             catch (Exception erro)
             {
@@ -46,7 +46,7 @@ namespace sDocsLIB
         {
             try
             {
-                return Parse(subject, "CN=").FirstOrDefault();
+                return Parse(subject, "CN=")?.FirstOrDefault();
             }
             catch (Exception erro)
             {
@@ -59,8 +59,7 @@ namespace sDocsLIB
             {
                 if (certificate == null) throw new Exception("O certificado deve ser informado.");
 
-                // Parse returns null when the subject has no CN, and the FirstOrDefault below then
-                // throws on that null.
+                // Parse returns null when the subject has no CN, and null is then returned.
                 List<string> listaCN = Parse(certificate.Subject, "CN=");
                 if (listaCN != null && listaCN.Count > 0)
                 {
@@ -72,7 +71,7 @@ namespace sDocsLIB
                     }
                 }
 
-                return listaCN.FirstOrDefault();
+                return listaCN?.FirstOrDefault();
             }
             catch (Exception erro)
             {

@@ -28,9 +28,8 @@ namespace sDocsMDL
         public ClientInformationSW(X509Certificate2 certificate)
         {
             // Takes the first CN value of the subject, drops everything from the first colon
-            // onward, then capitalises each word. If the subject has no CN, Parse returns null and
-            // UpperCaseFirstWords throws on ToLower.
-            Nome =  UpperCaseFirstWords(Parse(certificate.Subject, "CN", true).FirstOrDefault());
+            // onward, then capitalises each word. If the subject has no CN, the name is empty.
+            Nome =  UpperCaseFirstWords(Parse(certificate.Subject, "CN", true)?.FirstOrDefault() ?? "");
             // The tax id is read by CspSW and not parsed from the subject here.
             CPFCNPJ = CspSW.GetCpfCnpjByCertificate(certificate);
             Expiration = certificate.NotAfter;

@@ -5,12 +5,13 @@ namespace sDocsMDL
 {
 
     /// <summary>
-    /// Only this wrapper has the DataContract attribute; the Arquivos property has no DataMember.
+    /// Only this wrapper has the DataContract attribute, so Arquivos travels as its DataMember.
     /// </summary>
     [Serializable]
     [DataContract]
     public class FileUploadWebObj
     {
+        [DataMember]
         public System.Collections.Generic.List<FileUploadWeb> Arquivos { get; set; }
     }
 

@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.IO;
+using System.Runtime.Serialization;
 using sDocsMDL;
 using Xunit;
 
@@ -13,6 +15,16 @@ namespace Backend.Tests.SDocsMdl
             Assert.Equal("Fulano De Tal", info.Nome);
             Assert.Equal("12345678909", info.CPFCNPJ);
             Assert.Equal(Pki.Cert("fulano").NotAfter, info.Expiration);
+        }
+
+        [Fact]
+        public void FileUploadWebObj_CarriesItsFilesInADataContract()
+        {
+            DataContractSerializer serializador = new DataContractSerializer(typeof(FileUploadWebObj));
+            MemoryStream stream = new MemoryStream();
+            serializador.WriteObject(stream, new FileUploadWebObj { Arquivos = new List<FileUploadWeb> { new FileUploadWeb { FileName = "nota.txt" } } });
+            stream.Position = 0;
+            Assert.Equal("nota.txt", Assert.Single(((FileUploadWebObj)serializador.ReadObject(stream)).Arquivos).FileName);
         }
 
         [Fact]
