@@ -23,8 +23,8 @@ namespace sDocsSIG
 		/// </summary>
 		public static byte[] GetHashSHA1(byte[] data)
 		{
-			SHA1 sha = SHA1.Create();
-			return sha.ComputeHash(data);
+			using (SHA1 sha = SHA1.Create())
+				return sha.ComputeHash(data);
 		}
 
 		/// <summary>
@@ -32,8 +32,8 @@ namespace sDocsSIG
 		/// </summary>
 		public static byte[] GetHashSHA256(byte[] data)
 		{
-			SHA256 sha = SHA256.Create();
-			return sha.ComputeHash(data);
+			using (SHA256 sha = SHA256.Create())
+				return sha.ComputeHash(data);
 		}
 
 		/// <summary>
@@ -44,7 +44,16 @@ namespace sDocsSIG
 			MemoryStream stream = new MemoryStream();
 			stream.Position = 0;
 			stream.WriteByte(12);
-			stream.WriteByte((byte)data.Length);
+			// Below 128 the length is one byte; above, 0x80 plus the count of the big-endian
+			// length bytes that follow.
+			if (data.Length < 128)
+				stream.WriteByte((byte)data.Length);
+			else
+			{
+				byte[] tamanho = BitConverter.GetBytes(data.Length).Reverse().SkipWhile(b => b == 0).ToArray();
+				stream.WriteByte((byte)(0x80 | tamanho.Length));
+				stream.Write(tamanho, 0, tamanho.Length);
+			}
 			stream.Write(data, 0, data.Length);
 			return stream.ToArray();
 		}

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Security.Cryptography;
 using System.Security.Cryptography.Pkcs;
 using System.Text;
+using System.Text.RegularExpressions;
 using sDocsMDL;
 using sDocsSIG;
 using sDocsSIG.CADES;
@@ -69,6 +70,21 @@ namespace Backend.Tests.SDocsSig
             Assert.Equal(Pki.Cert("fulano").Thumbprint, Assert.Single(info.Certificates).Thumbprint);
             Assert.Null(info.TimeStamp);
             Assert.False(CadesUtil.GetSignatureInfo(new SignatureSW { Signature = assinatura }, Encoding.UTF8.GetBytes("outro")).isValidSignature);
+        }
+
+        [Fact]
+        public void GetSignatureInfo_ReadsTheSignatureTimestamp()
+        {
+            // A PAdES AD_RA signature carries its timestamp token as an unsigned attribute.
+            StandIn.Garantir();
+            byte[] pdf = AssinaturaDigital.Assinar(new PadesSignParameters { Data = Documentos.Pdf(), Certificado = Pki.Mine("fulano"), Politica = PoliticaAssinatura.AD_RA });
+            string texto = new string(pdf.Select(b => (char)b).ToArray());
+            int[] faixa = Regex.Match(texto, @"/ByteRange\s*\[\s*(\d+)\s+(\d+)\s+(\d+)\s+(\d+)").Groups.Cast<Group>().Skip(1).Select(g => int.Parse(g.Value)).ToArray();
+            byte[] conteudo = pdf.Skip(faixa[0]).Take(faixa[1]).Concat(pdf.Skip(faixa[2]).Take(faixa[3])).ToArray();
+            byte[] cms = new Org.BouncyCastle.Cms.CmsSignedData(Org.BouncyCastle.Utilities.Encoders.Hex.Decode(texto.Substring(faixa[1] + 1, faixa[2] - faixa[1] - 2))).GetEncoded();
+            SignatureSW info = CadesUtil.GetSignatureInfo(new SignatureSW { Signature = cms }, conteudo);
+            Assert.True(info.isValidSignature);
+            Assert.InRange(info.TimeStamp.Time, DateTime.Now.AddMinutes(-5), DateTime.Now.AddMinutes(1));
         }
     }
 }

@@ -60,6 +60,9 @@ namespace Backend.Tests.SDocsSig
             Assert.Equal("A9993E364706816ABA3E25717850C26C9CD0D89D", BitConverter.ToString(Methods.GetHashSHA1(Encoding.ASCII.GetBytes("abc"))).Replace("-", ""));
             Assert.Equal("BA7816BF", BitConverter.ToString(Methods.GetHashSHA256(Encoding.ASCII.GetBytes("abc")), 0, 4).Replace("-", ""));
             Assert.Equal(new byte[] { 12, 2, (byte)'o', (byte)'i' }, Methods.derEncode(Encoding.ASCII.GetBytes("oi")));
+            // From 128 bytes on, the length takes the long form.
+            string longo = new string('x', 300);
+            Assert.Equal(longo, ((Org.BouncyCastle.Asn1.DerUtf8String)Org.BouncyCastle.Asn1.Asn1Object.FromByteArray(Methods.derEncode(Encoding.ASCII.GetBytes(longo)))).GetString());
         }
     }
 }

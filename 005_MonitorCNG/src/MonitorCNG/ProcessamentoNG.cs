@@ -279,7 +279,7 @@ namespace MonitorCNG
                 service.CookieContainer = cookieJar;
                 string toSign = service.CalcularValorOperacao(false, QuaneVia.SerializacaoXml.Serializa(certificadoParametro));
 
-                RSACryptoServiceProvider key = (RSACryptoServiceProvider)cert.PrivateKey;
+                RSA key = cert.GetRSAPrivateKey();
 
                 try
                 {
@@ -291,7 +291,7 @@ namespace MonitorCNG
                 catch { }
 
                 byte[] concatSigned = key.SignData(System.Convert.FromBase64String(toSign),
-                            CryptoConfig.CreateFromName("SHA1"));
+                            HashAlgorithmName.SHA1, RSASignaturePadding.Pkcs1);
 
                 RetornoProcessamento retorno = new RetornoProcessamento();
                 retorno.Id = procInfo.idProcessamento;
@@ -351,7 +351,7 @@ namespace MonitorCNG
                 string toSign = service.CalcularValorOperacaoCobranca(procInfo.numeroAssinaturas, procInfo.numeroGuardas, 
                     SerializacaoXml.Serializa(certificadoParametro));
 
-                RSACryptoServiceProvider key = (RSACryptoServiceProvider)cert.PrivateKey;
+                RSA key = cert.GetRSAPrivateKey();
 
                 try
                 {
@@ -363,7 +363,7 @@ namespace MonitorCNG
                 catch { }
 
                 byte[] concatSigned = key.SignData(System.Convert.FromBase64String(toSign),
-                            CryptoConfig.CreateFromName("SHA1"));
+                            HashAlgorithmName.SHA1, RSASignaturePadding.Pkcs1);
 
                 RetornoProcessamento retorno = new RetornoProcessamento();
                 retorno.Id = procInfo.idProcessamento;
@@ -403,10 +403,10 @@ namespace MonitorCNG
 
                 if (procInfo.isRSA)
                 {
-                    RSACryptoServiceProvider key = (RSACryptoServiceProvider)cert.PrivateKey;
+                    RSA key = cert.GetRSAPrivateKey();
 
                     concatSigned = key.SignHash(System.Convert.FromBase64String(procInfo.Hash),
-                        CryptoConfig.MapNameToOID("SHA1"));
+                        HashAlgorithmName.SHA1, RSASignaturePadding.Pkcs1);
                 }
                 else
                 {
@@ -825,7 +825,7 @@ namespace MonitorCNG
             try
             {
                 FileInfo fI = new FileInfo(nomeDocumento);
-                nomeDocumento = fI.Name.Replace(fI.Extension, ".p7s");
+                nomeDocumento = Path.ChangeExtension(fI.Name, ".p7s");
 
                 SaveFileDialog sfd = new SaveFileDialog();
 

@@ -36,8 +36,8 @@ namespace sDocsSIG.CADES
                 //Gerar o CADES
                 DerSet cadesSet = CadesCore.GenerateCades(hash, certificado, politica, certificadoAtributo);
 
-                // The cast fails for keys that are not RSACryptoServiceProvider.
-                var rsa = (RSACryptoServiceProvider)certificado.PrivateKey;
+                // GetRSAPrivateKey also serves keys held by a CNG provider.
+                RSA rsa = certificado.GetRSAPrivateKey();
                 // The key is copied into a new provider when it is exportable; when export throws,
                 // the empty catch keeps the original key.
                 try
@@ -49,7 +49,7 @@ namespace sDocsSIG.CADES
                 catch { }
 
                 //Gerar a assinatura com atributos assinados (CAdES)
-                byte[] signature = rsa.SignData(cadesSet.GetEncoded(), CryptoConfig.CreateFromName("SHA256"));
+                byte[] signature = rsa.SignData(cadesSet.GetEncoded(), HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
 
                 return CadesCore.AttachSignatureToCades(cadesSet, signature, certificado, politica, hash);
             }

@@ -48,7 +48,8 @@ namespace sDocsSIG.CADES
                 {
                     SignerInfo si = en.Current;
 
-                    CryptographicAttributeObjectEnumerator caoe = si.SignedAttributes.GetEnumerator();
+                    // The signature timestamp is an unsigned attribute.
+                    CryptographicAttributeObjectEnumerator caoe = si.UnsignedAttributes.GetEnumerator();
                     while (caoe.MoveNext())
                     {
                         CryptographicAttributeObject cao = caoe.Current;
@@ -58,12 +59,13 @@ namespace sDocsSIG.CADES
                         {
                             signature.TimeStamp = new TimeStamp();
 
-                            TimeStampResponse tsr = new TimeStampResponse(cao.Values[0].RawData);
+                            // Its value is the timestamp token itself, not a response.
+                            TimeStampToken tst = new TimeStampToken(new Org.BouncyCastle.Cms.CmsSignedData(cao.Values[0].RawData));
 
                             // Converted to local time, so the value depends on the server time
                             // zone.
-                            signature.TimeStamp.Time = tsr.TimeStampToken.TimeStampInfo.GenTime.ToLocalTime();
-                            if (tsr.TimeStampToken.SignerID.Issuer != null) signature.TimeStamp.IssuerName = tsr.TimeStampToken.SignerID.Issuer.ToString();
+                            signature.TimeStamp.Time = tst.TimeStampInfo.GenTime.ToLocalTime();
+                            if (tst.SignerID.Issuer != null) signature.TimeStamp.IssuerName = tst.SignerID.Issuer.ToString();
                         }
                     }
                 }

@@ -46,10 +46,10 @@ namespace sDocsSIG.CMS
 
         public static AttributePkcs GetContentHint()
         {
-            // The value here is the attribute's own OID, not a ContentHints structure.
+            // The value is a ContentHints structure that names the content type, id-data.
             AttributePkcs attributePkcs = new AttributePkcs(
                 new DerObjectIdentifier("1.2.840.113549.1.9.16.2.4"),
-                new DerSet(new DerObjectIdentifier("1.2.840.113549.1.9.16.2.4")));
+                new DerSet(new DerSequence(new DerObjectIdentifier("1.2.840.113549.1.7.1"))));
             return attributePkcs;
         }
 

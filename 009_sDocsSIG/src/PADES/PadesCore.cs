@@ -427,7 +427,7 @@ namespace sDocsSIG.PADES
 
                 // The token must fit in the 4192 bytes reserved at PreClose; the gap cannot grow
                 // once the byte range is fixed.
-                if (estimatedSize + 2 < tokenBytes.Length)
+                if (estimatedSize < tokenBytes.Length)
                     throw new IOException("Not enough space");
 
                 // The token is zero-padded to the full reserved size so its hex form fills the gap
@@ -682,7 +682,7 @@ namespace sDocsSIG.PADES
 
                 // The private key is copied into a fresh provider when it can be exported. If
                 // export is refused, the original key object is used as is.
-                RSACryptoServiceProvider rsa = (RSACryptoServiceProvider)parameters.Certificado.PrivateKey;
+                RSA rsa = parameters.Certificado.GetRSAPrivateKey();
                 try
                 {
                     RSACryptoServiceProvider newRsa = new RSACryptoServiceProvider();
@@ -696,7 +696,7 @@ namespace sDocsSIG.PADES
 
                 // Signs the DER encoding of the attribute set, as CMS requires, not the PDF hash
                 // directly.
-                byte[] extSignature = rsa.SignData(att.GetEncoded(), CryptoConfig.CreateFromName("SHA256"));
+                byte[] extSignature = rsa.SignData(att.GetEncoded(), HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
 
                 byte[] ret = PadesC.AttachSignatureToPades(extSignature, parameters.CertificadoAtributo);
 

@@ -208,6 +208,7 @@ namespace sDocsSIG.PADES
 
             MemoryStream temp = new MemoryStream();
             image.Save(temp, ImageFormat.Png);
+            image.Dispose();
 
             signatureAppearance.SignatureGraphic = iTextSharp.text.Image.GetInstance(temp.ToArray());
             signatureAppearance.SetVisibleSignature(rect, Page, assinatura);
@@ -313,6 +314,7 @@ namespace sDocsSIG.PADES
             while (size.Width < proposedSize.Width && size.Height < proposedSize.Height)
             {
                 fontSize += 0.25F;
+                testFont.Dispose();
                 testFont = new Font(FontFamily.GenericSansSerif, fontSize);
                 size = drawing.MeasureString(text, testFont);
 
@@ -340,7 +342,10 @@ namespace sDocsSIG.PADES
             byte[] b = Convert.FromBase64String(FixBase64ForImage(str64Image));
             MemoryStream ms = new MemoryStream(b);
 
-            var img = new Bitmap(Image.FromStream(ms), new Size((int)width, (int)height));
+            Image origem = Image.FromStream(ms);
+            var img = new Bitmap(origem, new Size((int)width, (int)height));
+            origem.Dispose();
+            ms.Dispose();
 
             Graphics drawing = Graphics.FromImage(img);
 

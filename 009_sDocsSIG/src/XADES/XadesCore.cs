@@ -1,6 +1,7 @@
 using System;
 using System.Xml;
 using System.Security.Cryptography;
+using System.Security.Cryptography.X509Certificates;
 using System.Security.Cryptography.Xml;                     /// OBLIGATORIO
 
 namespace sDocsSIG.XADES
@@ -54,9 +55,9 @@ namespace sDocsSIG.XADES
 
 				// Assina o elemento SignedInfo
 				string signature = null;   
-				RSACryptoServiceProvider key = (RSACryptoServiceProvider)certificado.PrivateKey;   
+				RSA key = certificado.GetRSAPrivateKey();   
 				byte[] signed = System.Text.Encoding.UTF8.GetBytes(canonicalizedSignedInfo);   
-				signature = System.Convert.ToBase64String(key.SignData(signed, CryptoConfig.MapNameToOID("SHA1")));
+				signature = System.Convert.ToBase64String(key.SignData(signed, HashAlgorithmName.SHA1, RSASignaturePadding.Pkcs1));
 
 				// monta xml de assinatura
 				XmlDocument docSignature = new XmlDocument();
