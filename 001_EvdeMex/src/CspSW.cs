@@ -16,12 +16,10 @@ namespace EvdeMex
         {
             X509Store store = new X509Store(storeName, storeLoc);            
             store.Open(OpenFlags.ReadOnly);            
-            X509Certificate2Collection certs = new X509Certificate2Collection();
-
             // Finding by subject name matches any subject that contains the text, so several
             // certificates can come back and are narrowed below. validOnly is false, so expired or
             // untrusted certificates are returned as well.
-            certs = store.Certificates.Find(X509FindType.FindBySubjectName, objSubjectName, false);
+            X509Certificate2Collection certs = store.Certificates.Find(X509FindType.FindBySubjectName, objSubjectName, false);
 
             // Closing the store does not invalidate the certificates already copied into the
             // collection.
@@ -68,9 +66,7 @@ namespace EvdeMex
         {
             X509Store store = new X509Store(storeName, storeLoc);
             store.Open(OpenFlags.ReadOnly);
-            X509Certificate2Collection certs = new X509Certificate2Collection();
-
-            certs = store.Certificates.Find(X509FindType.FindBySubjectName, objSubjectName, false);
+            X509Certificate2Collection certs = store.Certificates.Find(X509FindType.FindBySubjectName, objSubjectName, false);
 
             store.Close();
 
@@ -110,11 +106,9 @@ namespace EvdeMex
         {
             X509Store store = new X509Store(storeName, storeLoc);
             store.Open(OpenFlags.ReadOnly);
-            X509Certificate2Collection certs = new X509Certificate2Collection();
-
             // With FindByThumbprint, the exact-name filter below compares the simple name with the
             // thumbprint value.
-            certs = store.Certificates.Find(X509FindType.FindByThumbprint, objSubjectName, false);
+            X509Certificate2Collection certs = store.Certificates.Find(X509FindType.FindByThumbprint, objSubjectName, false);
 
             store.Close();
 
@@ -150,9 +144,7 @@ namespace EvdeMex
         {
             X509Store store = new X509Store(storeName, storeLoc);
             store.Open(OpenFlags.ReadOnly);
-            X509Certificate2Collection certs = new X509Certificate2Collection();
-
-            certs = store.Certificates.Find(X509FindType.FindByThumbprint, objSubjectName, false);
+            X509Certificate2Collection certs = store.Certificates.Find(X509FindType.FindByThumbprint, objSubjectName, false);
 
             store.Close();
 
@@ -175,8 +167,7 @@ namespace EvdeMex
             MD5 md5 = MD5.Create();
             StringBuilder sb = new StringBuilder();
             
-            byte[] data = texto;
-            data = md5.ComputeHash(data);
+            byte[] data = md5.ComputeHash(texto);
             foreach (byte b in data)
             {
                 sb.Append(b.ToString("x2"));
@@ -193,8 +184,7 @@ namespace EvdeMex
             SHA1 sha1 = SHA1.Create();
             StringBuilder sb = new StringBuilder();
 
-            byte[] data = texto;
-            data = sha1.ComputeHash(data);
+            byte[] data = sha1.ComputeHash(texto);
             foreach (byte b in data)
             {
                 sb.Append(b.ToString("x2"));
