@@ -108,29 +108,21 @@ namespace QuaneVia
         /// <returns>Retorna a string da mensagem das excessões concatenadas.</returns>
         public string getErrorMessage()
         {
-            string abc = "";
+            string mensagem = "";
 
             if (base.Message.Length > 0)
-                abc = base.Message + "\n";
-            else
-                abc = "";
+                mensagem = base.Message + "\n";
 
             if (!String.IsNullOrEmpty(this.sOqueAconteceu))
-                abc = abc + this.sOqueAconteceu + "\n";
-            else
-                abc = abc + "";
+                mensagem = mensagem + this.sOqueAconteceu + "\n";
 
             if (!String.IsNullOrEmpty(this.sAcaoUsuario))
-                abc = abc + this.sAcaoUsuario + "\n";
-            else
-                abc = abc + "";
+                mensagem = mensagem + this.sAcaoUsuario + "\n";
 
             if (!String.IsNullOrEmpty(this.sInformacaoSuporte))
-                abc = abc + this.sInformacaoSuporte + "\n";
-            else
-                abc = abc + "";
+                mensagem = mensagem + this.sInformacaoSuporte + "\n";
 
-            return abc;
+            return mensagem;
         }
 
         #region

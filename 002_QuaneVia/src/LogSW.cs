@@ -139,15 +139,15 @@ namespace QuaneVia
         /// <returns>string formatada</returns>
         public static string FormatLog(string message, string SysTag, string IP, Facility facility, Level level)
         {
-            int leveFac = ((int)facility * 8) + (int)level;
-            return string.Format("<{0}>{1} {2} {3}", leveFac, IP, SysTag, message);
+            int prioridade = ((int)facility * 8) + (int)level;
+            return string.Format("<{0}>{1} {2} {3}", prioridade, IP, SysTag, message);
         }
         /// <summary>
         /// Escreve o texto no log
         /// </summary>        
         public static void WriteLog(string str)
         {
-            string arquivo = @"C:\out\SysLog\SysErrors.txt";
+            string arquivo = LogPath + "SysErrors.txt";
 
             try//Envia LOG ao servidor
             {

@@ -123,14 +123,9 @@ namespace QuaneVia
 
             public override Type BindToType(string assemblyName, string typeName)
             {
-                Type ReturnType = null;
-                string sharedAssemblyName = System.Reflection.Assembly.GetExecutingAssembly().FullName;
-
                 typeName = typeName.Replace(namespaceOld, namespaceNew);
 
-                ReturnType = Type.GetType(String.Format("{0}, {1}", typeName, assemblyName));    
-                                
-                return ReturnType;
+                return Type.GetType(String.Format("{0}, {1}", typeName, assemblyName));
             }
         }
     }

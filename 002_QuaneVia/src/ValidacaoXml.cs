@@ -28,8 +28,7 @@ namespace QuaneVia
             }
             catch (Exception exp)
             {
-                EvbeRen exc = new EvbeRen("Erro em QuaneVia.ValidacaoXml.ValidarXml(): " + exp.Message, exp, "Ocorreu um erro no tentativa de validar o documento Xml.", "Verifique se o documento e o caminho do schema especificado são válidos.", "");
-                throw exc;
+                throw new EvbeRen("Erro em QuaneVia.ValidacaoXml.ValidarXml(): " + exp.Message, exp, "Ocorreu um erro no tentativa de validar o documento Xml.", "Verifique se o documento e o caminho do schema especificado são válidos.", "");
             }
         }
 
@@ -46,8 +45,7 @@ namespace QuaneVia
                 strSeverityType = "ERRO: ";
             }
 
-            EvbeRen exc = new EvbeRen(strSeverityType + e.Message, e.Exception);            
-            throw exc;
+            throw new EvbeRen(strSeverityType + e.Message, e.Exception);
         }
 
         /// <summary>
@@ -92,14 +90,12 @@ namespace QuaneVia
             }
             catch (Exception exp)
             {
-                EvbeRen exc = new EvbeRen("Erro em QuaneVia.ValidacaoXml.ValidarXml(): " + exp.Message, exp, "Ocorreu um erro no tentativa de validar o documento Xml.", "Verifique se o documento e o caminho do schema especificado são válidos. "+schemaUri.Replace(@"\"," \\ "), "");
-                throw exc;
+                throw new EvbeRen("Erro em QuaneVia.ValidacaoXml.ValidarXml(): " + exp.Message, exp, "Ocorreu um erro no tentativa de validar o documento Xml.", "Verifique se o documento e o caminho do schema especificado são válidos. "+schemaUri.Replace(@"\"," \\ "), "");
             }
 
             if (lstErros != null)
             {
-                EvbeRen exc = new EvbeRen("Erro em QuaneVia.ValidacaoXml.ValidarXml(): " + lstErros[0].ToString());                
-                throw exc;
+                throw new EvbeRen("Erro em QuaneVia.ValidacaoXml.ValidarXml(): " + lstErros[0].ToString());
             }
 
             return null;
@@ -136,8 +132,7 @@ namespace QuaneVia
 
             if (retorno)
             {
-                EvbeRen exc = new EvbeRen(strSeverityType + e.Exception.Message, e.Exception);
-                throw exc;
+                throw new EvbeRen(strSeverityType + e.Exception.Message, e.Exception);
             }
         }
     }

@@ -110,7 +110,7 @@ namespace QuaneVia.ExtensionMethods
 
                 while (enumerator.MoveNext())
                 {
-                    X509Extension extension = enumerator.Current as X509Extension;
+                    X509Extension extension = enumerator.Current;
 
                     // The label text in Format output depends on the system display language.
                     if (extension.Oid.Value == "2.5.29.17" || extension.Oid.Value == "2.5.29.7")
@@ -228,7 +228,7 @@ namespace QuaneVia.ExtensionMethods
 
                 while (enumerator.MoveNext())
                 {
-                    X509Extension extension = enumerator.Current as X509Extension;
+                    X509Extension extension = enumerator.Current;
 
                     if (extension.Oid.Value == "2.5.29.17" || extension.Oid.Value == "2.5.29.7")
                     {
@@ -313,7 +313,7 @@ namespace QuaneVia.ExtensionMethods
 
                 while (enumerator.MoveNext())
                 {
-                    X509Extension extension = enumerator.Current as X509Extension;
+                    X509Extension extension = enumerator.Current;
 
                     if (extension.Oid.Value == "2.5.29.17" || extension.Oid.Value == "2.5.29.7")
                     {
