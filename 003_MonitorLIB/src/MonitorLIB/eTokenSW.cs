@@ -32,15 +32,15 @@ namespace MonitorLIB
                 {
                     try
                     {
-                        SlotInfo info = slotList[i].GetSlotInfo();
-                        TokenInfo info2 = slotList[i].GetTokenInfo();
+                        SlotInfo slotInfo = slotList[i].GetSlotInfo();
+                        TokenInfo tokenInfo = slotList[i].GetTokenInfo();
 
                         SlotSW slot = new SlotSW();
-                        slot.SlotID = info.SlotId;
-                        slot.SlotName = info.SlotDescription;
-                        slot.ManufacterID = info2.ManufacturerId;
-                        slot.TokenLabel = info2.Label;
-                        slot.Model = info2.Model;
+                        slot.SlotID = slotInfo.SlotId;
+                        slot.SlotName = slotInfo.SlotDescription;
+                        slot.ManufacterID = tokenInfo.ManufacturerId;
+                        slot.TokenLabel = tokenInfo.Label;
+                        slot.Model = tokenInfo.Model;
                         slot.type = MidiaType.TOKEN;
                         // Every returned slot is marked present because token info was read
                         // successfully.
@@ -88,8 +88,8 @@ namespace MonitorLIB
                     {
                         try
                         {
-                            TokenInfo info2 = slotList[i].GetTokenInfo(); //IMPORTANTE - Se chamar uma vez mas o eToken tiver sido retirado n funciona. por isso chama varias vezes
-                            if (info2 != null)
+                            TokenInfo tokenInfo = slotList[i].GetTokenInfo(); //IMPORTANTE - Se chamar uma vez mas o eToken tiver sido retirado n funciona. por isso chama varias vezes
+                            if (tokenInfo != null)
                             {
                                 retorno = true;
                             }
@@ -205,9 +205,9 @@ namespace MonitorLIB
 
                     session.FindObjectsInit(template_object);
 
-                    List<ObjectHandle> ecc_private_key_objects = session.FindObjects(1);
-                    if (ecc_private_key_objects.Count > 0)
-                        retorno = ecc_private_key_objects[0];
+                    List<ObjectHandle> key_objects = session.FindObjects(1);
+                    if (key_objects.Count > 0)
+                        retorno = key_objects[0];
 
                     session.FindObjectsFinal();
 
@@ -292,9 +292,9 @@ namespace MonitorLIB
 
                     session.FindObjectsInit(template_object);
 
-                    List<ObjectHandle> ecc_private_key_objects = session.FindObjects(1);
-                    if (ecc_private_key_objects.Count > 0)
-                        privateKey = ecc_private_key_objects[0];
+                    List<ObjectHandle> private_key_objects = session.FindObjects(1);
+                    if (private_key_objects.Count > 0)
+                        privateKey = private_key_objects[0];
 
                     session.FindObjectsFinal();
 
@@ -393,7 +393,7 @@ namespace MonitorLIB
                 using (Session session = slot.OpenSession(false))
                 {
                     session.Login(CKU.CKU_USER, pPin);
-                    ObjectHandle privateKey = null;
+                    ObjectHandle publicKey = null;
 
                     List<ObjectAttribute> template_object = new List<ObjectAttribute>();
                     template_object.Add(new ObjectAttribute(CKA.CKA_CLASS, CKO.CKO_PUBLIC_KEY));
@@ -408,9 +408,9 @@ namespace MonitorLIB
 
                     session.FindObjectsInit(template_object);
 
-                    List<ObjectHandle> ecc_private_key_objects = session.FindObjects(1);
-                    if (ecc_private_key_objects.Count > 0)
-                        privateKey = ecc_private_key_objects[0];
+                    List<ObjectHandle> public_key_objects = session.FindObjects(1);
+                    if (public_key_objects.Count > 0)
+                        publicKey = public_key_objects[0];
 
                     session.FindObjectsFinal();
 
@@ -419,9 +419,9 @@ namespace MonitorLIB
                     attArray.Add(CKA.CKA_MODULUS);
                     attArray.Add(CKA.CKA_PUBLIC_EXPONENT);
 
-                    if (privateKey != null)
+                    if (publicKey != null)
                     {
-                        List<ObjectAttribute> retornos = session.GetAttributeValue(privateKey, attArray);
+                        List<ObjectAttribute> retornos = session.GetAttributeValue(publicKey, attArray);
 
                         if (retornos.Count > 0)
                         {
@@ -577,13 +577,12 @@ namespace MonitorLIB
         {
             // The cast assumes the certificate carries an RSA key; any other key type makes the
             // cast throw.
-            RSACryptoServiceProvider sig = (RSACryptoServiceProvider)cert.PublicKey.Key;
-            SHA1Managed HashAlgorithm = new SHA1Managed();
-            UnicodeEncoding bleh = new UnicodeEncoding();
+            RSACryptoServiceProvider rsa = (RSACryptoServiceProvider)cert.PublicKey.Key;
+            SHA1Managed sha1 = new SHA1Managed();
             // The hash is SHA-1 over the raw bytes, matching CKM_SHA1_RSA_PKCS used by signData,
             // so signatures from that method verify here.
-            byte[] hash = HashAlgorithm.ComputeHash(data);
-            bool check = sig.VerifyHash(hash, CryptoConfig.MapNameToOID("SHA1"), signature);
+            byte[] hash = sha1.ComputeHash(data);
+            bool check = rsa.VerifyHash(hash, CryptoConfig.MapNameToOID("SHA1"), signature);
 
             return check;
         }
@@ -605,48 +604,46 @@ namespace MonitorLIB
 
                     session.Login(CKU.CKU_USER, pPin);
 
-                    ObjectHandle privateKey = null;
-                    List<ObjectAttribute> template_object = new List<ObjectAttribute>();
-                    template_object.Add(new ObjectAttribute(CKA.CKA_CLASS, CKO.CKO_PUBLIC_KEY));
-                    template_object.Add(new ObjectAttribute(CKA.CKA_ID, certdata.ckID));
-                    template_object.Add(new ObjectAttribute(CKA.CKA_PRIVATE, false));
-
                     ObjectHandle publicKey = null;
-                    List<ObjectAttribute> template_object2 = new List<ObjectAttribute>();
-                    template_object2.Add(new ObjectAttribute(CKA.CKA_CLASS, CKO.CKO_PRIVATE_KEY));
-                    template_object2.Add(new ObjectAttribute(CKA.CKA_ID, certdata.ckID));
-                    template_object2.Add(new ObjectAttribute(CKA.CKA_PRIVATE, true));
+                    List<ObjectAttribute> template_public_object = new List<ObjectAttribute>();
+                    template_public_object.Add(new ObjectAttribute(CKA.CKA_CLASS, CKO.CKO_PUBLIC_KEY));
+                    template_public_object.Add(new ObjectAttribute(CKA.CKA_ID, certdata.ckID));
+                    template_public_object.Add(new ObjectAttribute(CKA.CKA_PRIVATE, false));
 
-                    session.FindObjectsInit(template_object);
+                    ObjectHandle privateKey = null;
+                    List<ObjectAttribute> template_private_object = new List<ObjectAttribute>();
+                    template_private_object.Add(new ObjectAttribute(CKA.CKA_CLASS, CKO.CKO_PRIVATE_KEY));
+                    template_private_object.Add(new ObjectAttribute(CKA.CKA_ID, certdata.ckID));
+                    template_private_object.Add(new ObjectAttribute(CKA.CKA_PRIVATE, true));
 
-                    List<ObjectHandle> ecc_private_key_objects = session.FindObjects(1);
-                    if (ecc_private_key_objects.Count > 0)
-                        privateKey = ecc_private_key_objects[0];
+                    session.FindObjectsInit(template_public_object);
+
+                    List<ObjectHandle> key_objects = session.FindObjects(1);
+                    if (key_objects.Count > 0)
+                        publicKey = key_objects[0];
 
                     session.FindObjectsFinal();
 
-                    session.FindObjectsInit(template_object2);
+                    session.FindObjectsInit(template_private_object);
 
-                    ecc_private_key_objects = session.FindObjects(1);
-                    if (ecc_private_key_objects.Count > 0)
-                        publicKey = ecc_private_key_objects[0];
+                    key_objects = session.FindObjects(1);
+                    if (key_objects.Count > 0)
+                        privateKey = key_objects[0];
 
                     session.FindObjectsFinal();
 
                     // certdata is read for its ckID before this check, so a null certdata fails
                     // earlier and never reaches this test.
-                    if (certdata != null && publicKey != null && privateKey != null)
+                    if (certdata != null && privateKey != null && publicKey != null)
                     {
 
                         Mechanism mechanism = new Mechanism(CKM.CKM_SHA1_RSA_PKCS);
-                        // Signing uses the handle found with the private-key template; swapping
-                        // the two handles here would ask the token to sign with a public key.
-                        retorno = session.Sign(mechanism, publicKey, data);
+                        retorno = session.Sign(mechanism, privateKey, data);
 
                         bool retornoBool = false;
                         // A signature that fails this on-token check makes the method return null
                         // rather than the bytes just produced.
-                        session.Verify(mechanism, privateKey, data, retorno, out retornoBool);
+                        session.Verify(mechanism, publicKey, data, retorno, out retornoBool);
                         if (!retornoBool)
                         {
                             retorno = null;
@@ -674,46 +671,46 @@ namespace MonitorLIB
                 {
                     session.Login(CKU.CKU_USER, pPin);
 
-                    List<ObjectAttribute> template_private_object = new List<ObjectAttribute>();
-                    template_private_object.Add(new ObjectAttribute(CKA.CKA_CLASS, CKO.CKO_CERTIFICATE));
-                    template_private_object.Add(new ObjectAttribute(CKA.CKA_CERTIFICATE_TYPE, CKC.CKC_X_509));
-                    template_private_object.Add(new ObjectAttribute(CKA.CKA_ID, ckaId));
+                    List<ObjectAttribute> template_certificate_object = new List<ObjectAttribute>();
+                    template_certificate_object.Add(new ObjectAttribute(CKA.CKA_CLASS, CKO.CKO_CERTIFICATE));
+                    template_certificate_object.Add(new ObjectAttribute(CKA.CKA_CERTIFICATE_TYPE, CKC.CKC_X_509));
+                    template_certificate_object.Add(new ObjectAttribute(CKA.CKA_ID, ckaId));
 
-                    session.FindObjectsInit(template_private_object);
+                    session.FindObjectsInit(template_certificate_object);
 
-                    List<ObjectHandle> private_key_objects = session.FindObjects(1);
+                    List<ObjectHandle> certificate_objects = session.FindObjects(1);
 
                     session.FindObjectsFinal();
 
                     // Checks certificate, then private key, then public key, and throws naming the
                     // first one missing instead of returning false.
-                    if (private_key_objects != null && private_key_objects.Count > 0)
+                    if (certificate_objects != null && certificate_objects.Count > 0)
                     {
-                        List<ObjectAttribute> template_public_object = new List<ObjectAttribute>();
-                        template_public_object.Add(new ObjectAttribute(CKA.CKA_CLASS, CKO.CKO_PRIVATE_KEY));
-                        template_public_object.Add(new ObjectAttribute(CKA.CKA_ID, ckaId));
-                        template_public_object.Add(new ObjectAttribute(CKA.CKA_PRIVATE, true));
+                        List<ObjectAttribute> template_private_object = new List<ObjectAttribute>();
+                        template_private_object.Add(new ObjectAttribute(CKA.CKA_CLASS, CKO.CKO_PRIVATE_KEY));
+                        template_private_object.Add(new ObjectAttribute(CKA.CKA_ID, ckaId));
+                        template_private_object.Add(new ObjectAttribute(CKA.CKA_PRIVATE, true));
 
-                        session.FindObjectsInit(template_public_object);
+                        session.FindObjectsInit(template_private_object);
 
-                        List<ObjectHandle> public_key_objects = session.FindObjects(1);
+                        List<ObjectHandle> private_key_objects = session.FindObjects(1);
 
                         session.FindObjectsFinal();
 
-                        if (public_key_objects != null && public_key_objects.Count > 0)
+                        if (private_key_objects != null && private_key_objects.Count > 0)
                         {
-                            List<ObjectAttribute> template_object = new List<ObjectAttribute>();
-                            template_object.Add(new ObjectAttribute(CKA.CKA_CLASS, CKO.CKO_PUBLIC_KEY));
-                            template_object.Add(new ObjectAttribute(CKA.CKA_ID, ckaId));
-                            template_object.Add(new ObjectAttribute(CKA.CKA_PRIVATE, false));
+                            List<ObjectAttribute> template_public_object = new List<ObjectAttribute>();
+                            template_public_object.Add(new ObjectAttribute(CKA.CKA_CLASS, CKO.CKO_PUBLIC_KEY));
+                            template_public_object.Add(new ObjectAttribute(CKA.CKA_ID, ckaId));
+                            template_public_object.Add(new ObjectAttribute(CKA.CKA_PRIVATE, false));
 
-                            session.FindObjectsInit(template_object);
+                            session.FindObjectsInit(template_public_object);
 
-                            List<ObjectHandle> ecc_private_key_objects = session.FindObjects(1);
+                            List<ObjectHandle> public_key_objects = session.FindObjects(1);
 
                             session.FindObjectsFinal();
 
-                            if (ecc_private_key_objects != null && ecc_private_key_objects.Count > 0)
+                            if (public_key_objects != null && public_key_objects.Count > 0)
                             {
                                 retorno = true;
                             }
