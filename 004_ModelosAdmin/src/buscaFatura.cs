@@ -1,6 +1,3 @@
-using System.Data.SqlClient;
-using System.Data.OleDb;
-
 namespace ModelosAdmin
 {
     /// <summary>
