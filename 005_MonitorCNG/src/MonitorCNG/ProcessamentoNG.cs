@@ -127,10 +127,10 @@ namespace MonitorCNG
             {
                 if (!string.IsNullOrWhiteSpace(data))
                 {
-                    string[] values2 = data.Split('&');
-                    for (int i = 0; i < values2.Length; i++)
+                    string[] pares = data.Split('&');
+                    for (int i = 0; i < pares.Length; i++)
                     {
-                        values.Add(values2[i].Substring(0, values2[i].IndexOf("=")).Replace("?", ""), values2[i].Substring(values2[i].IndexOf("=") + 1));
+                        values.Add(pares[i].Substring(0, pares[i].IndexOf("=")).Replace("?", ""), pares[i].Substring(pares[i].IndexOf("=") + 1));
                     }
                 }
                 else
@@ -162,7 +162,7 @@ namespace MonitorCNG
         {
             try
             {
-                SignParameters parameter = (SignParameters)new CadesSignParameters();
+                SignParameters parameter = new CadesSignParameters();
 
                 parameter.Data = certificado.RawData;
                 parameter.Certificado = certificado;
@@ -238,7 +238,7 @@ namespace MonitorCNG
                 SignParameters parameter = null;
                 if (docTranspBuffer.Nome.ToLower().EndsWith(".pdf"))
                 {
-                    parameter = (SignParameters)new PadesSignParameters();
+                    parameter = new PadesSignParameters();
 
                     string image = null;
                     try
@@ -265,7 +265,7 @@ namespace MonitorCNG
                 }
                 else
                 {
-                    parameter = (SignParameters)new CadesSignParameters();
+                    parameter = new CadesSignParameters();
                     parameter.Data = docTranspBuffer.Buffer;
                     parameter.Certificado = cert;
                     parameter.Politica = PoliticaAssinatura.AD_RT;
@@ -470,14 +470,14 @@ namespace MonitorCNG
                 request.PreAuthenticate = true;
 
                 HttpWebResponse response = (HttpWebResponse)request.GetResponse();
-                Stream resposneStream = response.GetResponseStream();
-                StreamReader sr = new StreamReader(resposneStream);
+                Stream responseStream = response.GetResponseStream();
+                StreamReader sr = new StreamReader(responseStream);
 
                 string json = sr.ReadToEnd();
                 response.Close();
 
-                var objectId = json.Replace("\"", "");
-                var doc = System.Convert.FromBase64String(objectId);
+                var documentoBase64 = json.Replace("\"", "");
+                var doc = System.Convert.FromBase64String(documentoBase64);
 
                 //CertificadoAtributo
                 X509Certificate2 usercert = new X509Certificate2(cert.RawData);
@@ -495,8 +495,8 @@ namespace MonitorCNG
                     request.ClientCertificates.Add(cert);
                     request.PreAuthenticate = true;
                     response = (HttpWebResponse)request.GetResponse();
-                    resposneStream = response.GetResponseStream();
-                    sr = new StreamReader(resposneStream);
+                    responseStream = response.GetResponseStream();
+                    sr = new StreamReader(responseStream);
                     string jsonCA = sr.ReadToEnd();
                     response.Close();
                     certificadoAtributoString = JObject.Parse(jsonCA)["CA"].ToObject<string>();
@@ -507,7 +507,7 @@ namespace MonitorCNG
                 //Guarda numa variavel de referencia para assinatura
                 if (procInfo.PAdES)
                 {
-                    parameter = (SignParameters)new PadesSignParameters();
+                    parameter = new PadesSignParameters();
 
                     var parameterPAdES = ((PadesSignParameters)parameter);
                     parameterPAdES.Data = doc;
@@ -524,7 +524,7 @@ namespace MonitorCNG
                 }
                 else
                 {
-                    parameter = (SignParameters)new CadesSignParameters();
+                    parameter = new CadesSignParameters();
                     parameter.Data = doc;
                     parameter.Certificado = cert;
                     parameter.Politica = PoliticaAssinatura.AD_RT;
@@ -586,16 +586,16 @@ namespace MonitorCNG
                 request.PreAuthenticate = true;
 
                 HttpWebResponse response = (HttpWebResponse)request.GetResponse();
-                Stream resposneStream = response.GetResponseStream();
-                StreamReader sr = new StreamReader(resposneStream);
+                Stream responseStream = response.GetResponseStream();
+                StreamReader sr = new StreamReader(responseStream);
 
                 string json = sr.ReadToEnd();
                 response.Close();
 
-                var objectId = json.Replace("\"", "");
-                var doc = System.Convert.FromBase64String(objectId);
+                var documentoBase64 = json.Replace("\"", "");
+                var doc = System.Convert.FromBase64String(documentoBase64);
 
-                SignParameters parameter = (SignParameters)new CadesSignParameters();
+                SignParameters parameter = new CadesSignParameters();
 
                 parameter.Data = doc;
                 parameter.Certificado = cert;
