@@ -11,12 +11,12 @@ namespace sDocsLIB
         /// Rounds up, so 25 items at 10 per page give 3. A zero count still gives 1. A zero page
         /// size with a positive count throws on conversion.
         /// </summary>
-        public static int CalculatePagesNumber(int totalCount, int itemsPeerPage)
+        public static int CalculatePagesNumber(int totalCount, int itemsPerPage)
         {
-            if(itemsPeerPage >= totalCount)
+            if(itemsPerPage >= totalCount)
                 return 1;
 
-            return Convert.ToInt32(Math.Ceiling((double)totalCount / itemsPeerPage));
+            return Convert.ToInt32(Math.Ceiling((double)totalCount / itemsPerPage));
         }
         public static string GetCpfCnpjByCertificate(X509Certificate2 certificate)
         {
@@ -85,20 +85,20 @@ namespace sDocsLIB
                 // Only subject and issuer alternative-name extensions are searched. Any exception,
                 // including text too short for the fixed-offset substring, yields null instead of
                 // an error.
-                var ass = certificate.Extensions.GetEnumerator();
-                while (ass.MoveNext())
+                var enumerador = certificate.Extensions.GetEnumerator();
+                while (enumerador.MoveNext())
                 {
-                    var ex = ass.Current;
-                    if (ex.Oid.Value == "2.5.29.17" || ex.Oid.Value == "2.5.29.7") // isso eh o OID
+                    var extensao = enumerador.Current;
+                    if (extensao.Oid.Value == "2.5.29.17" || extensao.Oid.Value == "2.5.29.7") // isso eh o OID
                     {
-                        var atributos = ex.Format(true);
+                        var atributos = extensao.Format(true);
                         if (atributos.Contains("2.16.76.1.3.1"))
                         {
                             // The offsets are fixed, so this depends on the exact layout that
                             // Format(true) produces for this attribute.
                             var pos = atributos.IndexOf("2.16.76.1.3.1=") + "2.16.76.1.3.1=".Length + 7;
                             var t = atributos.Substring(pos, 23);
-                            return t.Replace(" 3", "").Replace(" ", "").ToString();
+                            return t.Replace(" 3", "").Replace(" ", "");
                         }
                     }
                 }
