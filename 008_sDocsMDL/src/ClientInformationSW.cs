@@ -12,7 +12,7 @@ namespace sDocsMDL
     /// </summary>
     public class ClientInformationSW
     {
-        #region Private Properties
+        #region Constructors and Private Methods
 
         /// <summary>
         /// Empty constructor; every property stays at its default and can only be set inside the
@@ -29,7 +29,7 @@ namespace sDocsMDL
         {
             // Takes the first CN value of the subject, drops everything from the first colon
             // onward, then capitalises each word. If the subject has no CN, the name is empty.
-            Nome =  UpperCaseFirstWords(Parse(certificate.Subject, "CN", true)?.FirstOrDefault() ?? "");
+            Nome = UpperCaseFirstWords(Parse(certificate.Subject, "CN", true)?.FirstOrDefault() ?? "");
             // The tax id is read by CspSW and not parsed from the subject here.
             CPFCNPJ = CspSW.GetCpfCnpjByCertificate(certificate);
             Expiration = certificate.NotAfter;
@@ -71,14 +71,14 @@ namespace sDocsMDL
             return new string(array);
         }
 
-            /// <summary>
-            /// Método que quebra uma string recursivamente por um delimitador e devolve uma lista com as strings resultantes.
-            /// </summary>
-            /// <param name="data">string com o valor inicial</param>
-            /// <param name="delimiter">string com o delimitador</param>
-            /// <param name="removeDocument">bool que informa se deve remover o documento</param>
-            /// <returns>Lista de strings com os valores obtidos</returns>
-            private List<string> Parse(string data, string delimiter, bool removeDocument)
+        /// <summary>
+        /// Método que quebra uma string recursivamente por um delimitador e devolve uma lista com as strings resultantes.
+        /// </summary>
+        /// <param name="data">string com o valor inicial</param>
+        /// <param name="delimiter">string com o delimitador</param>
+        /// <param name="removeDocument">bool que informa se deve remover o documento</param>
+        /// <returns>Lista de strings com os valores obtidos</returns>
+        private List<string> Parse(string data, string delimiter, bool removeDocument)
         {
             if (data == null) return null;
             // Adds the "=" so that "CN" matches "CN=" and not some other text that merely contains
