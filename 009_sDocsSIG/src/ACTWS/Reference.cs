@@ -108,6 +108,10 @@ namespace sDocsSIG.ACTWS {
     
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.0.30319.34209")]
+    public delegate void CarimbarCompletedEventHandler(object sender, CarimbarCompletedEventArgs e);
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.0.30319.34209")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     public partial class CarimbarCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
