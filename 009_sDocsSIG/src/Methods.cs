@@ -43,7 +43,7 @@ namespace sDocsSIG
 		{
 			MemoryStream stream = new MemoryStream();
 			stream.Position = 0;
-			stream.WriteByte(12);
+			stream.WriteByte(Org.BouncyCastle.Asn1.Asn1Tags.Utf8String);
 			// Below 128 the length is one byte; above, 0x80 plus the count of the big-endian
 			// length bytes that follow.
 			if (data.Length < 128)

@@ -4,6 +4,8 @@ using System.Security.Cryptography.X509Certificates;
 using Org.BouncyCastle;
 using Org.BouncyCastle.Asn1;
 using Org.BouncyCastle.Asn1.Cms;
+using Org.BouncyCastle.Asn1.Nist;
+using PkcsObjectIdentifiers = Org.BouncyCastle.Asn1.Pkcs.PkcsObjectIdentifiers;
 using Org.BouncyCastle.Asn1.X509;
 using Org.BouncyCastle.X509;
 using Org.BouncyCastle.Security;
@@ -74,25 +76,25 @@ namespace sDocsSIG.CADES
 
                 // The data content type is given with null content, which makes the signature
                 // detached: the document must be supplied separately when verifying.
-                ContentInfo contentInfo = new ContentInfo(new DerObjectIdentifier("1.2.840.113549.1.7.1"), null);
+                ContentInfo contentInfo = new ContentInfo(CmsObjectIdentifiers.Data, null);
 
                 // Always null here, so no unsigned attributes are written.
                 Asn1EncodableVector unsignedAttributes = null;
 
                 SignerInfo signerInfo = new SignerInfo(
                         new SignerIdentifier(new IssuerAndSerialNumber(certificado.IssuerDN, new DerInteger(certificado.SerialNumber))),
-                        new AlgorithmIdentifier(new DerObjectIdentifier("2.16.840.1.101.3.4.2.1")),
+                        new AlgorithmIdentifier(NistObjectIdentifiers.IdSha256),
                         ds, //Atributos assinados
-                        new AlgorithmIdentifier(new DerObjectIdentifier("1.2.840.113549.1.1.11")), //Algoritmo de assinatura
+                        new AlgorithmIdentifier(PkcsObjectIdentifiers.Sha256WithRsaEncryption), //Algoritmo de assinatura
                         new DerOctetString(signature), //Assinatura HASH
                         unsignedAttributes != null ? DerSet.FromVector(unsignedAttributes) : null
                         ); //UNSIGNEDATTRIBUTES
 
-                SignedData signedData = SignedDataSW.Generate("2.16.840.1.101.3.4.2.1", contentInfo, certificado.GetEncoded(), signerInfo);
+                SignedData signedData = SignedDataSW.Generate(NistObjectIdentifiers.IdSha256.Id, contentInfo, certificado.GetEncoded(), signerInfo);
 
                 // The outer ContentInfo is typed as signedData so standard CMS readers can decode
                 // it.
-                ContentInfo cms = new ContentInfo(new DerObjectIdentifier("1.2.840.113549.1.7.2"), signedData);
+                ContentInfo cms = new ContentInfo(CmsObjectIdentifiers.SignedData, signedData);
 
                 return cms.GetEncoded("DER");
             }

@@ -55,7 +55,7 @@ namespace sDocsSIG.CADES
                         CryptographicAttributeObject cao = caoe.Current;
 
                         // 1.2.840.113549.1.9.16.2.14 = TimeStamp
-                        if (string.Compare(cao.Oid.Value, "1.2.840.113549.1.9.16.2.14") == 0)
+                        if (string.Compare(cao.Oid.Value, Org.BouncyCastle.Asn1.Pkcs.PkcsObjectIdentifiers.IdAASignatureTimeStampToken.Id) == 0)
                         {
                             signature.TimeStamp = new TimeStamp();
 

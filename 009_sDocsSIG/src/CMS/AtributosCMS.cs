@@ -20,8 +20,8 @@ namespace sDocsSIG.CMS
         {
             // content-type attribute, with the value id-data.
             AttributePkcs attributePkcs = new AttributePkcs(
-                new DerObjectIdentifier("1.2.840.113549.1.9.3"),
-                new DerSet(new DerObjectIdentifier("1.2.840.113549.1.7.1")));//Data
+                PkcsObjectIdentifiers.Pkcs9AtContentType,
+                new DerSet(PkcsObjectIdentifiers.Data));
             return attributePkcs;
         }
 
@@ -29,7 +29,7 @@ namespace sDocsSIG.CMS
         {
             // signing-time attribute. DerUtcTime only encodes years 1950 to 2049.
             AttributePkcs attributePkcs = new AttributePkcs(
-                new DerObjectIdentifier("1.2.840.113549.1.9.5"),
+                PkcsObjectIdentifiers.Pkcs9AtSigningTime,
                 new DerSet(new DerUtcTime(DateTime.Now.ToUniversalTime())));
             return attributePkcs;
         }
@@ -39,7 +39,7 @@ namespace sDocsSIG.CMS
             // message-digest attribute. The hash must be computed with the digest algorithm
             // declared in SignerInfo.
             AttributePkcs attributePkcs = new AttributePkcs(
-                new DerObjectIdentifier("1.2.840.113549.1.9.4"),
+                PkcsObjectIdentifiers.Pkcs9AtMessageDigest,
                 new DerSet(new DerOctetString(hash)));
             return attributePkcs;
         }
@@ -48,8 +48,8 @@ namespace sDocsSIG.CMS
         {
             // The value is a ContentHints structure that names the content type, id-data.
             AttributePkcs attributePkcs = new AttributePkcs(
-                new DerObjectIdentifier("1.2.840.113549.1.9.16.2.4"),
-                new DerSet(new DerSequence(new DerObjectIdentifier("1.2.840.113549.1.7.1"))));
+                PkcsObjectIdentifiers.IdAAContentHint,
+                new DerSet(new DerSequence(PkcsObjectIdentifiers.Data)));
             return attributePkcs;
         }
 
@@ -79,7 +79,7 @@ namespace sDocsSIG.CMS
             Byte[] digestValue = CadesUtil.HexStringToByteArray(digest);
 
             OtherHashAlgAndValue otherHashAlgAndValue = new OtherHashAlgAndValue(
-                new AlgorithmIdentifier("2.16.840.1.101.3.4.2.1"),//SHA-256
+                new AlgorithmIdentifier(NistObjectIdentifiers.IdSha256),
                 new DerOctetString(digestValue));
 
             SignaturePolicyId signaturePolicyId = new SignaturePolicyId(
@@ -92,7 +92,7 @@ namespace sDocsSIG.CMS
             );
 
             AttributePkcs attributePkcs = new AttributePkcs(
-                new DerObjectIdentifier("1.2.840.113549.1.9.16.2.15"),
+                PkcsObjectIdentifiers.IdAAEtsSigPolicyID,
                 new DerSet(signaturePolicyIdentifier));
             return attributePkcs;
         }
@@ -121,7 +121,7 @@ namespace sDocsSIG.CMS
             );
 
             AttributePkcs attributePkcs = new AttributePkcs(
-                new DerObjectIdentifier("1.2.840.113549.1.9.16.2.47"),
+                PkcsObjectIdentifiers.IdAASigningCertificateV2,
                 new DerSet(signingCertificateV2));
             return attributePkcs;
         }
@@ -136,7 +136,7 @@ namespace sDocsSIG.CMS
             SignerAttribute signerAttribute = new SignerAttribute(attCertificate);
 
             AttributePkcs attributePkcs = new AttributePkcs(
-                new DerObjectIdentifier("1.2.840.113549.1.9.16.2.18"),
+                PkcsObjectIdentifiers.IdAAEtsSignerAttr,
                 new DerSet(signerAttribute));
             return attributePkcs;
         }

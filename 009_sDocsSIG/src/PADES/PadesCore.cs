@@ -15,6 +15,7 @@ using System.Security.Cryptography.X509Certificates;
 using Org.BouncyCastle.Asn1;
 using Org.BouncyCastle.Asn1.Nist;
 using Org.BouncyCastle.Asn1.Ocsp;
+using Org.BouncyCastle.Asn1.Pkcs;
 using Org.BouncyCastle.Asn1.Cmp;
 using Org.BouncyCastle.Asn1.Misc;
 using Org.BouncyCastle.Asn1.Tsp;
@@ -621,16 +622,15 @@ namespace sDocsSIG.PADES
                    new Asn1EncodableVector();
 
                 Asn1EncodableVector v = new Asn1EncodableVector();
-                v = new Asn1EncodableVector();
-                v.Add(new Asn1Encodable[] { new DerObjectIdentifier("1.2.840.113549.1.9.3") });
-                v.Add(new Asn1Encodable[] { new DerSet(new DerObjectIdentifier("1.2.840.113549.1.7.1")) });
+                v.Add(new Asn1Encodable[] { PkcsObjectIdentifiers.Pkcs9AtContentType });
+                v.Add(new Asn1Encodable[] { new DerSet(PkcsObjectIdentifiers.Data) });
                 att.Add(new Asn1Encodable[] { new DerSequence(v) });
                 v = new Asn1EncodableVector();
-                v.Add(new Asn1Encodable[] { new DerObjectIdentifier("1.2.840.113549.1.9.4") });
+                v.Add(new Asn1Encodable[] { PkcsObjectIdentifiers.Pkcs9AtMessageDigest });
                 v.Add(new Asn1Encodable[] { new DerSet(new DerOctetString(hash)) });
                 att.Add(new Asn1Encodable[] { new DerSequence(v) });
                 v = new Asn1EncodableVector();
-                v.Add(new Asn1Encodable[] { new DerObjectIdentifier("1.2.840.113549.1.9.16.2.47") });
+                v.Add(new Asn1Encodable[] { PkcsObjectIdentifiers.IdAASigningCertificateV2 });
 
                 Asn1EncodableVector aaV2 = new Asn1EncodableVector();
                 aaV2.Add(new Asn1Encodable[]{
