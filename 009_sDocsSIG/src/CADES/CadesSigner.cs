@@ -42,9 +42,9 @@ namespace sDocsSIG.CADES
                 // the empty catch keeps the original key.
                 try
                 {
-                    RSACryptoServiceProvider RSA2 = new RSACryptoServiceProvider();
-                    RSA2.ImportParameters(rsa.ExportParameters(true));
-                    rsa = RSA2;
+                    RSACryptoServiceProvider provider = new RSACryptoServiceProvider();
+                    provider.ImportParameters(rsa.ExportParameters(true));
+                    rsa = provider;
                 }
                 catch { }
 

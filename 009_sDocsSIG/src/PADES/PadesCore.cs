@@ -48,7 +48,7 @@ namespace sDocsSIG.PADES
 
         #endregion Atributos Privados
 
-        #region Métodos Privados
+        #region Métodos
 
         public DerSet GeneratePades(byte[] data, X509Certificate2 cert, PoliticaAssinatura politica, iTextSharp.text.Rectangle rect = null, int? page = default(int?), float? divWidth = default(float?), float? divHeight = default(float?), string reason = null, string str64Image = null, byte[] certificadoAtributo = null, string textoCertificadoAtributo = null)
         {
@@ -400,14 +400,12 @@ namespace sDocsSIG.PADES
                     messageDigest.BlockUpdate(buf, 0, n1);
                 }
 
-                // This buffer holds the SHA-256 digest of the byte range, and that digest is what
-                // gets timestamped, not padding.
-                byte[] paddedSig = new byte[messageDigest.GetDigestSize()];
-                messageDigest.DoFinal(paddedSig, 0);
+                byte[] digest = new byte[messageDigest.GetDigestSize()];
+                messageDigest.DoFinal(digest, 0);
 
 
                 sDocsSIG.ACTWS.ACT act = new sDocsSIG.ACTWS.ACT();
-                string timeStamp = act.Carimbar(Convert.ToBase64String(paddedSig));
+                string timeStamp = act.Carimbar(Convert.ToBase64String(digest));
 
                 Org.BouncyCastle.Tsp.TimeStampResponse t = new Org.BouncyCastle.Tsp.TimeStampResponse(Convert.FromBase64String(timeStamp));
 
@@ -657,7 +655,7 @@ namespace sDocsSIG.PADES
 
         #endregion getSignedAttributes
 
-        #endregion Métodos Privados
+        #endregion Métodos
     }
 
     public static class PadesSigner
@@ -667,8 +665,8 @@ namespace sDocsSIG.PADES
 
             try
             {
-                var PadesC = new PadesCore();
-                DerSet att = PadesC.GeneratePades(parameters.Data,
+                var padesCore = new PadesCore();
+                DerSet att = padesCore.GeneratePades(parameters.Data,
                                          parameters.Certificado,
                                          parameters.Politica,
                                          parameters.Rectangle,
@@ -698,7 +696,7 @@ namespace sDocsSIG.PADES
                 // directly.
                 byte[] extSignature = rsa.SignData(att.GetEncoded(), HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
 
-                byte[] ret = PadesC.AttachSignatureToPades(extSignature, parameters.CertificadoAtributo);
+                byte[] ret = padesCore.AttachSignatureToPades(extSignature, parameters.CertificadoAtributo);
 
                 return ret;
             }
