@@ -26,18 +26,18 @@ namespace sDocsSIG.XADES
 				string base64Hash = System.Convert.ToBase64String(hash);
 
 				Reference reference = new Reference();
-				reference.DigestMethod = "http://www.w3.org/2000/09/xmldsig#sha1";   
+				reference.DigestMethod = SignedXml.XmlDsigSHA1Url;   
 
 				string id = xml.GetElementsByTagName(tag)[0].Attributes["Id"].Value;
 				reference.Uri = "#" + id;
 
 				XmlDsigEnvelopedSignatureTransform env = new XmlDsigEnvelopedSignatureTransform();
-				env.Algorithm = "http://www.w3.org/2000/09/xmldsig#enveloped-signature";   
+				env.Algorithm = SignedXml.XmlDsigEnvelopedSignatureTransformUrl;   
 
 				reference.AddTransform(env);            
 
 				XmlDsigC14NTransform c14 = new XmlDsigC14NTransform();
-				c14.Algorithm = "http://www.w3.org/TR/2001/REC-xml-c14n-20010315";   // Disponibiliza variável para execução
+				c14.Algorithm = SignedXml.XmlDsigC14NTransformUrl;   // Disponibiliza variável para execução
 
 				reference.AddTransform(c14);
 
@@ -45,8 +45,8 @@ namespace sDocsSIG.XADES
 
 				SignedInfo signedInfo = new SignedInfo();
 				signedInfo.AddReference(reference);   
-				signedInfo.CanonicalizationMethod = "http://www.w3.org/TR/2001/REC-xml-c14n-20010315";   
-				signedInfo.SignatureMethod = "http://www.w3.org/2000/09/xmldsig#rsa-sha1";   
+				signedInfo.CanonicalizationMethod = SignedXml.XmlDsigC14NTransformUrl;   
+				signedInfo.SignatureMethod = SignedXml.XmlDsigRSASHA1Url;   
 
 				// Calcula a hash do elemento
 				XmlDocument docCanonical = new XmlDocument();   
@@ -90,12 +90,10 @@ namespace sDocsSIG.XADES
 			System.IO.StreamReader reader = null;
 			try
 			{
-				XmlDocument doc = xmlDoc;
 				XmlDsigC14NTransform c14 = new XmlDsigC14NTransform();
-				c14.Algorithm = "http://www.w3.org/TR/2001/REC-xml-c14n-20010315";   
-				c14.LoadInput(doc);
-				Type st = typeof(System.IO.Stream);
-				stream = (System.IO.MemoryStream)c14.GetOutput(st);
+				c14.Algorithm = SignedXml.XmlDsigC14NTransformUrl;   
+				c14.LoadInput(xmlDoc);
+				stream = (System.IO.MemoryStream)c14.GetOutput(typeof(System.IO.Stream));
 				reader = new System.IO.StreamReader(stream, System.Text.Encoding.UTF8);
 
 				string c14nResult = reader.ReadToEnd();
@@ -126,13 +124,11 @@ namespace sDocsSIG.XADES
 			System.IO.MemoryStream stream = null;
 			try
 			{
-				XmlDocument doc = xmlDoc;
 				XmlDsigC14NTransform c14 = new XmlDsigC14NTransform();
-				c14.Algorithm = @"http://www.w3.org/TR/2001/REC-xml-c14n-20010315";   
-				c14.LoadInput(doc);
+				c14.Algorithm = SignedXml.XmlDsigC14NTransformUrl;   
+				c14.LoadInput(xmlDoc);
 
-				Type st = typeof(System.IO.Stream);
-				stream = (System.IO.MemoryStream)c14.GetOutput(st);
+				stream = (System.IO.MemoryStream)c14.GetOutput(typeof(System.IO.Stream));
 
 				SHA1 sha = SHA1.Create();
 
