@@ -426,7 +426,7 @@ namespace QuaneVia
             int intDZN;
             int intN1;
             int intxy;
-            string aux01;
+            string strDigito;
 
 
             int intSoma = 0;
@@ -483,8 +483,8 @@ namespace QuaneVia
 
                         // Under the remainder-below-2 rule, 11 - r always lies between 2 and 9, so
                         // the last-character trim never changes the value here.
-                        aux01 = (intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Substring((intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Length - 1);
-                        strIEDig = (strIEBase.Substring(0, 8) + aux01);
+                        strDigito = (intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Substring((intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Length - 1);
+                        strIEDig = (strIEBase.Substring(0, 8) + strDigito);
 
                         if (strIEDig == strIEAux)
                         {
@@ -511,8 +511,8 @@ namespace QuaneVia
                         intSoma = intSoma * 10;
                         intDZN = intSoma % 11;
 
-                        aux01 = (intDZN == 10 ? "0" : System.Convert.ToString(intDZN)).Substring((intDZN == 10 ? "0" : System.Convert.ToString(intDZN)).Length - 1);
-                        strIEDig = (strIEBase.Substring(0, 8) + aux01);
+                        strDigito = (intDZN == 10 ? "0" : System.Convert.ToString(intDZN)).Substring((intDZN == 10 ? "0" : System.Convert.ToString(intDZN)).Length - 1);
+                        strIEDig = (strIEBase.Substring(0, 8) + strDigito);
 
                         if (strIEDig == strIEAux)
                         {
@@ -538,17 +538,17 @@ namespace QuaneVia
                     // a sum of 7 gives digit 4.
                     if (intSoma < 11)
                     {
-                        aux01 = System.Convert.ToString(11 - intSoma).Substring(System.Convert.ToString(11 - intSoma).Length - 1);
+                        strDigito = System.Convert.ToString(11 - intSoma).Substring(System.Convert.ToString(11 - intSoma).Length - 1);
                     }
                     else
                     {
                         intDZN = intSoma % 11;
-                        aux01 = (intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Substring((intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Length - 1);
+                        strDigito = (intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Substring((intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Length - 1);
                     }
 
 
 
-                    strIEDig = (strIEBase.Substring(0, 8) + aux01);
+                    strIEDig = (strIEBase.Substring(0, 8) + strDigito);
 
                     if (strIEDig == strIEAux)
                     {
@@ -608,9 +608,9 @@ namespace QuaneVia
                             intDZN = intxa;
                         }
 
-                        aux01 = System.Convert.ToString(intDZN).Substring(System.Convert.ToString(intDZN).Length - 1);
+                        strDigito = System.Convert.ToString(intDZN).Substring(System.Convert.ToString(intDZN).Length - 1);
 
-                        strIEDig = (strIEBase.Substring(0, 8) + aux01);
+                        strIEDig = (strIEBase.Substring(0, 8) + strDigito);
                         if (strIEDig == strIEAux)
                         {
                             bValido = true;
@@ -641,8 +641,8 @@ namespace QuaneVia
                         }
 
                         intDZN = intSoma % 10;
-                        aux01 = (intDZN == 0 ? "0" : System.Convert.ToString(10 - intDZN)).Substring((intDZN == 0 ? "0" : System.Convert.ToString(10 - intDZN)).Length - 1);
-                        strIEDig = (strIEBase.Substring(0, 6) + aux01);
+                        strDigito = (intDZN == 0 ? "0" : System.Convert.ToString(10 - intDZN)).Substring((intDZN == 0 ? "0" : System.Convert.ToString(10 - intDZN)).Length - 1);
+                        strIEDig = (strIEBase.Substring(0, 6) + strDigito);
 
 
                         intSoma = 0;
@@ -655,7 +655,7 @@ namespace QuaneVia
                         }
 
                         intDZN = intSoma % 10;
-                        aux01 = (intDZN == 0 ? "0" : System.Convert.ToString(10 - intDZN)).Substring((intDZN == 0 ? "0" : System.Convert.ToString(10 - intDZN)).Length - 1);
+                        strDigito = (intDZN == 0 ? "0" : System.Convert.ToString(10 - intDZN)).Substring((intDZN == 0 ? "0" : System.Convert.ToString(10 - intDZN)).Length - 1);
                     }
                     else
                     {
@@ -667,8 +667,8 @@ namespace QuaneVia
                         }
 
                         intDZN = intSoma % 11;
-                        aux01 = (intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Substring((intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Length - 1);
-                        strIEDig = (strIEBase.Substring(0, 6) + aux01);
+                        strDigito = (intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Substring((intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Length - 1);
+                        strIEDig = (strIEBase.Substring(0, 6) + strDigito);
 
 
                         intSoma = 0;
@@ -679,13 +679,13 @@ namespace QuaneVia
                         }
 
                         intDZN = intSoma % 11;
-                        aux01 = (intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Substring((intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Length - 1);
+                        strDigito = (intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Substring((intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Length - 1);
                     }
 
                     // The result is rebuilt as six base digits, then the position-7 digit from the
                     // second pass, then the position-8 digit from the first pass, so the two
                     // calculations appear in reverse order.
-                    strIEDig = (strIEBase.Substring(0, 6) + aux01 + strIEDig.Substring(6, 1));
+                    strIEDig = (strIEBase.Substring(0, 6) + strDigito + strIEDig.Substring(6, 1));
                     if (strIEDig == strIEAux)
                     {
                         bValido = true;
@@ -714,8 +714,8 @@ namespace QuaneVia
                         intDZN = 0;
                     }
 
-                    aux01 = System.Convert.ToString(intDZN).Substring(System.Convert.ToString(intDZN).Length - 1);
-                    strIEDig = (strIEBase.Substring(0, 8) + aux01);
+                    strDigito = System.Convert.ToString(intDZN).Substring(System.Convert.ToString(intDZN).Length - 1);
+                    strIEDig = (strIEBase.Substring(0, 8) + strDigito);
 
                     if (strIEDig == strIEAux)
                     {
@@ -749,8 +749,8 @@ namespace QuaneVia
                         }
 
                         intDZN = intSoma % 11;
-                        aux01 = (intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Substring((intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Length - 1);
-                        strIEDig = (strIEBase.Substring(0, 11) + aux01);
+                        strDigito = (intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Substring((intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Length - 1);
+                        strIEDig = (strIEBase.Substring(0, 11) + strDigito);
 
 
                         intxs = 2;
@@ -771,8 +771,8 @@ namespace QuaneVia
                         }
 
                         intDZN = intSoma % 11;
-                        aux01 = (intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Substring((intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Length - 1);
-                        strIEDig = (strIEDig + aux01);
+                        strDigito = (intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Substring((intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Length - 1);
+                        strIEDig = (strIEDig + strDigito);
 
                         if (strIEDig == strIEAux)
                         {
@@ -795,8 +795,8 @@ namespace QuaneVia
                     }
 
                     intDZN = intSoma % 11;
-                    aux01 = (intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Substring((intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Length - 1);
-                    strIEDig = (strIEBase.Substring(0, 8) + aux01);
+                    strDigito = (intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Substring((intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Length - 1);
+                    strIEDig = (strIEBase.Substring(0, 8) + strDigito);
 
                     if (strIEDig == strIEAux)
                     {
@@ -825,7 +825,7 @@ namespace QuaneVia
                         intDZN = intSoma % 11;
                         if (intDZN == 0)
                         {
-                            aux01 = "0";
+                            strDigito = "0";
                         }
                         else if (intDZN == 1)
                         {
@@ -835,20 +835,20 @@ namespace QuaneVia
 
                             if ((intxs >= 10103105) && (intxs <= 10119997))
                             {
-                                aux01 = "1".Substring("1".Length - 1);
+                                strDigito = "1".Substring("1".Length - 1);
                             }
                             else
                             {
-                                aux01 = "0".Substring("0".Length - 1);
+                                strDigito = "0".Substring("0".Length - 1);
                             }
                         }
                         else
                         {
-                            aux01 = System.Convert.ToString(11 - intDZN).Substring(System.Convert.ToString(11 - intDZN).Length - 1);
+                            strDigito = System.Convert.ToString(11 - intDZN).Substring(System.Convert.ToString(11 - intDZN).Length - 1);
                         }
 
 
-                        strIEDig = (strIEBase.Substring(0, 8) + aux01);
+                        strIEDig = (strIEBase.Substring(0, 8) + strDigito);
                         if (strIEDig == strIEAux)
                         {
                             bValido = true;
@@ -873,8 +873,8 @@ namespace QuaneVia
                         }
 
                         intDZN = intSoma % 11;
-                        aux01 = (intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Substring((intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Length - 1);
-                        strIEDig = (strIEBase.Substring(0, 8) + aux01);
+                        strDigito = (intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Substring((intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Length - 1);
+                        strIEDig = (strIEBase.Substring(0, 8) + strDigito);
 
                         if (strIEDig == strIEAux)
                         {
@@ -906,8 +906,8 @@ namespace QuaneVia
                     }
 
                     intDZN = intSoma % 11;
-                    aux01 = (intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Substring((intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Length - 1);
-                    strIEDig = (strIEBase.Substring(0, 10) + aux01);
+                    strDigito = (intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Substring((intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Length - 1);
+                    strIEDig = (strIEBase.Substring(0, 10) + strDigito);
 
                     if (strIEDig == strIEAux)
                     {
@@ -931,8 +931,8 @@ namespace QuaneVia
                         }
 
                         intDZN = intSoma % 11;
-                        aux01 = (intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Substring((intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Length - 1);
-                        strIEDig = (strIEBase.Substring(0, 8) + aux01);
+                        strDigito = (intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Substring((intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Length - 1);
+                        strIEDig = (strIEBase.Substring(0, 8) + strDigito);
 
                         if (strIEDig == strIEAux)
                         {
@@ -961,8 +961,8 @@ namespace QuaneVia
                         if (intN1 > 9)
                         {
                             // Two-digit products have their two digits added: 12 gives 1 + 2 = 3.
-                            aux01 = string.Format("{0:00}", intN1);
-                            intN1 = int.Parse(aux01.Substring(0, 1)) + int.Parse(aux01.Substring(aux01.Length - 1));
+                            strDigito = string.Format("{0:00}", intN1);
+                            intN1 = int.Parse(strDigito.Substring(0, 1)) + int.Parse(strDigito.Substring(strDigito.Length - 1));
                         }
 
                         intSoma = intSoma + intN1;
@@ -977,8 +977,8 @@ namespace QuaneVia
                         intN1 = intN1 + 1;
                     }
 
-                    aux01 = string.Format("{0:00}", (intN1 - intSoma)).Substring(string.Format("{0:00}", (intN1 - intSoma)).Length - 1);
-                    strIEDig = (strIEBase.Substring(0, 11) + aux01);
+                    strDigito = string.Format("{0:00}", (intN1 - intSoma)).Substring(string.Format("{0:00}", (intN1 - intSoma)).Length - 1);
+                    strIEDig = (strIEBase.Substring(0, 11) + strDigito);
                     intSoma = 0;
                     intxs = 2;
 
@@ -997,8 +997,8 @@ namespace QuaneVia
                     }
 
                     intDZN = intSoma % 11;
-                    aux01 = (intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Substring((intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Length - 1);
-                    strIEDig = strIEDig + aux01;
+                    strDigito = (intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Substring((intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Length - 1);
+                    strIEDig = strIEDig + strDigito;
 
                     if (strIEDig == strIEAux)
                     {
@@ -1022,8 +1022,8 @@ namespace QuaneVia
                         }
 
                         intDZN = intSoma % 11;
-                        aux01 = (intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Substring((intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Length - 1);
-                        strIEDig = (strIEBase.Substring(0, 8) + aux01);
+                        strDigito = (intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Substring((intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Length - 1);
+                        strIEDig = (strIEBase.Substring(0, 8) + strDigito);
 
                         if (strIEDig == strIEAux)
                         {
@@ -1053,8 +1053,8 @@ namespace QuaneVia
                         intDZN = 0;
                     }
 
-                    aux01 = System.Convert.ToString(intDZN).Substring(System.Convert.ToString(intDZN).Length - 1);
-                    strIEDig = (strIEBase.Substring(0, 8) + aux01);
+                    strDigito = System.Convert.ToString(intDZN).Substring(System.Convert.ToString(intDZN).Length - 1);
+                    strIEDig = (strIEBase.Substring(0, 8) + strDigito);
 
                     if (strIEDig == strIEAux)
                     {
@@ -1092,8 +1092,8 @@ namespace QuaneVia
                         intDZN = intDZN - 10;
                     }
 
-                    aux01 = System.Convert.ToString(intDZN).Substring(System.Convert.ToString(intDZN).Length - 1);
-                    strIEDig = (strIEBase.Substring(0, 13) + aux01);
+                    strDigito = System.Convert.ToString(intDZN).Substring(System.Convert.ToString(intDZN).Length - 1);
+                    strIEDig = (strIEBase.Substring(0, 13) + strDigito);
 
                     if (strIEDig == strIEAux)
                     {
@@ -1114,8 +1114,8 @@ namespace QuaneVia
                     }
 
                     intDZN = intSoma % 11;
-                    aux01 = (intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Substring((intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Length - 1);
-                    strIEDig = (strIEBase.Substring(0, 8) + aux01);
+                    strDigito = (intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Substring((intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Length - 1);
+                    strIEDig = (strIEBase.Substring(0, 8) + strDigito);
 
                     if (strIEDig == strIEAux)
                     {
@@ -1147,8 +1147,8 @@ namespace QuaneVia
                     }
 
                     intDZN = intSoma % 11;
-                    aux01 = (intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Substring((intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Length - 1);
-                    strIEDig = (strIEBase.Substring(0, 8) + aux01);
+                    strDigito = (intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Substring((intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Length - 1);
+                    strIEDig = (strIEBase.Substring(0, 8) + strDigito);
 
                     intxs = 2;
                     intSoma = 0;
@@ -1166,8 +1166,8 @@ namespace QuaneVia
                     }
 
                     intDZN = intSoma % 11;
-                    aux01 = (intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Substring((intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Length - 1);
-                    strIEDig += aux01;
+                    strDigito = (intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Substring((intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Length - 1);
+                    strIEDig += strDigito;
 
                     if (strIEDig == strIEAux)
                     {
@@ -1198,8 +1198,8 @@ namespace QuaneVia
                     }
 
                     intDZN = intSoma % 11;
-                    aux01 = (intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Substring((intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Length - 1);
-                    strIEDig = (strIEBase.Substring(0, 7) + aux01);
+                    strDigito = (intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Substring((intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Length - 1);
+                    strIEDig = (strIEBase.Substring(0, 7) + strDigito);
 
                     if (strIEDig == strIEAux)
                     {
@@ -1228,15 +1228,15 @@ namespace QuaneVia
 
                         if (intDZN > 9)
                         {
-                            aux01 = "0".Substring("0".Length - 1);
+                            strDigito = "0".Substring("0".Length - 1);
                         }
                         else
                         {
-                            aux01 = System.Convert.ToString(intDZN).Substring(System.Convert.ToString(intDZN).Length - 1);
+                            strDigito = System.Convert.ToString(intDZN).Substring(System.Convert.ToString(intDZN).Length - 1);
                         }
 
 
-                        strIEDig = (strIEBase.Substring(0, 8) + aux01);
+                        strIEDig = (strIEBase.Substring(0, 8) + strDigito);
 
                         if (strIEDig == strIEAux)
                         {
@@ -1254,13 +1254,13 @@ namespace QuaneVia
                     // Only digits 4 to 8 enter the sum, with weights 6 down to 2, yet the
                     // comparison still covers all nine characters, so the first three must match
                     // strIEAux as typed.
-                    aux01 = strIEBase.Substring(3, 5);
+                    strDigito = strIEBase.Substring(3, 5);
 
                     intSoma = 0;
 
                     for (intN = 1; intN <= 5; intN++)
                     {
-                        intN1 = int.Parse(aux01.Substring(intN - 1, 1)) * (7 - intN);
+                        intN1 = int.Parse(strDigito.Substring(intN - 1, 1)) * (7 - intN);
                         intSoma = intSoma + intN1;
                     }
 
@@ -1272,8 +1272,8 @@ namespace QuaneVia
                         intDZN = intDZN - 10;
                     }
 
-                    aux01 = System.Convert.ToString(intDZN).Substring(System.Convert.ToString(intDZN).Length - 1);
-                    strIEDig = (strIEBase.Substring(0, 8) + aux01);
+                    strDigito = System.Convert.ToString(intDZN).Substring(System.Convert.ToString(intDZN).Length - 1);
+                    strIEDig = (strIEBase.Substring(0, 8) + strDigito);
 
                     if (strIEDig == strIEAux)
                     {
@@ -1301,8 +1301,8 @@ namespace QuaneVia
                         // This state uses modulus 9, so the remainder 0..8 is the check digit
                         // itself; for example a sum of 100 gives 1.
                         intDZN = intSoma % 9;
-                        aux01 = System.Convert.ToString(intDZN).Substring(System.Convert.ToString(intDZN).Length - 1);
-                        strIEDig = (strIEBase.Substring(0, 8) + aux01);
+                        strDigito = System.Convert.ToString(intDZN).Substring(System.Convert.ToString(intDZN).Length - 1);
+                        strIEDig = (strIEBase.Substring(0, 8) + strDigito);
 
                         if (strIEDig == strIEAux)
                         {
@@ -1345,8 +1345,8 @@ namespace QuaneVia
                             intDZN = 0;
                         }
 
-                        aux01 = System.Convert.ToString(intDZN).Substring(System.Convert.ToString(intDZN).Length - 1);
-                        strIEDig = (strIEBase.Substring(0, 9) + aux01);
+                        strDigito = System.Convert.ToString(intDZN).Substring(System.Convert.ToString(intDZN).Length - 1);
+                        strIEDig = (strIEBase.Substring(0, 9) + strDigito);
 
                         if (strIEDig == strIEAux)
                         {
@@ -1369,8 +1369,8 @@ namespace QuaneVia
                     }
 
                     intDZN = intSoma % 11;
-                    aux01 = (intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Substring((intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Length - 1);
-                    strIEDig = (strIEBase.Substring(0, 8) + aux01);
+                    strDigito = (intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Substring((intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Length - 1);
+                    strIEDig = (strIEBase.Substring(0, 8) + strDigito);
 
                     if (strIEDig == strIEAux)
                     {
@@ -1398,8 +1398,8 @@ namespace QuaneVia
                         intDZN = 0;
                     }
 
-                    aux01 = System.Convert.ToString(intDZN).Substring(System.Convert.ToString(intDZN).Length - 1);
-                    strIEDig = (strIEBase.Substring(0, 8) + aux01);
+                    strDigito = System.Convert.ToString(intDZN).Substring(System.Convert.ToString(intDZN).Length - 1);
+                    strIEDig = (strIEBase.Substring(0, 8) + strDigito);
 
                     if (strIEDig == strIEAux)
                     {
@@ -1429,8 +1429,8 @@ namespace QuaneVia
                         }
 
                         intDZN = intSoma % 11;
-                        aux01 = System.Convert.ToString(intDZN).Substring(System.Convert.ToString(intDZN).Length - 1);
-                        strIEDig = (strIEBase.Substring(0, 9) + aux01 + strIEBase.Substring(10, 3));
+                        strDigito = System.Convert.ToString(intDZN).Substring(System.Convert.ToString(intDZN).Length - 1);
+                        strIEDig = (strIEBase.Substring(0, 9) + strDigito + strIEBase.Substring(10, 3));
 
                     }
                     else
@@ -1449,12 +1449,12 @@ namespace QuaneVia
                         }
 
                         intDZN = intSoma % 11;
-                        aux01 = System.Convert.ToString(intDZN).Substring(System.Convert.ToString(intDZN).Length - 1);
+                        strDigito = System.Convert.ToString(intDZN).Substring(System.Convert.ToString(intDZN).Length - 1);
                         // The first check digit is placed at position 9 and followed by the two
                         // base digits at positions 10 and 11. The second digit is computed over
                         // those eleven characters read from strIEBase, using weights 2..10
                         // repeating leftward.
-                        strIEDig = (strIEBase.Substring(0, 8) + aux01 + strIEBase.Substring(9, 2));
+                        strIEDig = (strIEBase.Substring(0, 8) + strDigito + strIEBase.Substring(9, 2));
 
                         intSoma = 0;
                         intxs = 2;
@@ -1472,8 +1472,8 @@ namespace QuaneVia
                         }
 
                         intDZN = intSoma % 11;
-                        aux01 = System.Convert.ToString(intDZN).Substring(System.Convert.ToString(intDZN).Length - 1);
-                        strIEDig = strIEDig + aux01;
+                        strDigito = System.Convert.ToString(intDZN).Substring(System.Convert.ToString(intDZN).Length - 1);
+                        strIEDig = strIEDig + strDigito;
                     }
 
                     if (strIEDig == strIEAux)
@@ -1503,8 +1503,8 @@ namespace QuaneVia
                         }
 
                         intDZN = intSoma % 11;
-                        aux01 = (intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Substring((intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Length - 1);
-                        strIEDig = (strIEBase.Substring(0, 10) + aux01);
+                        strDigito = (intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Substring((intDZN < 2 ? "0" : System.Convert.ToString(11 - intDZN)).Length - 1);
+                        strIEDig = (strIEBase.Substring(0, 10) + strDigito);
 
                         if (strIEDig == strIEAux)
                         {
