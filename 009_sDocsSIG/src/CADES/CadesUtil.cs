@@ -54,7 +54,6 @@ namespace sDocsSIG.CADES
                     {
                         CryptographicAttributeObject cao = caoe.Current;
 
-                        // 1.2.840.113549.1.9.16.2.14 = TimeStamp
                         if (string.Compare(cao.Oid.Value, Org.BouncyCastle.Asn1.Pkcs.PkcsObjectIdentifiers.IdAASignatureTimeStampToken.Id) == 0)
                         {
                             signature.TimeStamp = new TimeStamp();
